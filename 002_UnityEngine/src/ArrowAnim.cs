@@ -1,0 +1,72 @@
+using UnityEngine;
+
+public class ArrowAnim : MonoBehaviour
+{
+    private Vector3 _startPos = Vector3.zero;
+    private Vector3 _endPos = Vector3.zero;
+    private float _speed = 5;
+
+    /// <summary>
+    /// One second per world unit of path length.
+    /// </summary>
+    private const int _dragUnitTime = 1;
+
+    private Transform _tran = null;
+    private bool _beginDrag;
+    private float _dragTime;
+    private float _timer;      // 时间计数器
+
+    void Awake()
+    {
+        _tran = gameObject.transform;
+        _beginDrag = false;
+    }
+
+    void Update()
+    {
+        if (_beginDrag)
+        {
+            // Loops: after _dragTime the arrow jumps back to the start.
+            if (_timer > _dragTime) _timer = 0;
+
+            float factor = _timer / _dragTime;
+            _tran.localPosition = _startPos + factor * (_endPos - _startPos);
+            // Advances by speed per frame, not by delta time, so the motion depends on frame rate.
+            _timer += _speed;
+        }
+    }
+
+    public void StartAnim(Vector3 start, Vector3 end, float speed = 5)
+    {
+        _startPos = start;
+        _endPos = end;
+
+        Rotate(_startPos, _endPos);
+
+        Vector3 dDVec3 = _endPos - _startPos;
+        // The length is truncated to an int. Under one unit gives 0, and factor then divides by
+        // zero.
+        this._dragTime = (int) dDVec3.magnitude  / _dragUnitTime;
+        _speed = speed;
+
+        this._timer = 0;
+        _beginDrag = true;
+    }
+
+    public void Stop()
+    {
+        _beginDrag = false;
+    }
+
+    private void Rotate(Vector3 start, Vector3 end)
+    {
+        if (_tran != null)
+        {
+            Vector3 v3 = end - start;
+            Quaternion qua = Quaternion.FromToRotation(Vector3.forward, v3);
+            // Only the z component of the rotation is applied, so the arrow turns in the plane of
+            // its parent.
+            _tran.localRotation = Quaternion.AngleAxis(qua.eulerAngles.z, Vector3.forward);
+        }
+    }
+}
