@@ -168,7 +168,7 @@ public class GUIDataGridII : UnityEngine.UI.GUIScrollRect
     /// </summary>
     /// <param name="item"></param>
     /// <returns></returns>
-    protected float GetSize(RectTransform item)
+    protected virtual float GetSize(RectTransform item)
     {
         if (m_DirectionType == DirectionType.Horizontal)
         {
@@ -182,7 +182,7 @@ public class GUIDataGridII : UnityEngine.UI.GUIScrollRect
     /// </summary>
     /// <param name="vector"></param>
     /// <returns></returns>
-    protected float GetDimension(Vector2 vector)
+    protected virtual float GetDimension(Vector2 vector)
     {
         if (m_DirectionType == DirectionType.Horizontal)
         {
@@ -196,7 +196,7 @@ public class GUIDataGridII : UnityEngine.UI.GUIScrollRect
     /// </summary>
     /// <param name="value"></param>
     /// <returns></returns>
-    protected Vector2 GetVector(float value)
+    protected virtual Vector2 GetVector(float value)
     {
         if (m_DirectionType == DirectionType.Horizontal)
         {

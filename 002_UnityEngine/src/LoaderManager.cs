@@ -66,7 +66,7 @@ public class LoaderManager : SingletonMonoBehaviour<LoaderManager>
         return item;
     }
 
-    public LoadTaskItem Load(List<string> assetbundles, OnLoadComplete onAssetBundleLoadComplete, OnLoadItemComplete onAssetBundleLoadItemComplete, object args)
+    public LoadTaskItem Load(List<string> assetbundles, OnLoadComplete onAssetBundleLoadComplete, OnLoadItemComplete onAssetBundleLoadItemComplete, object args = null)
     {
         LoadTaskItem item = PoolManager<LoadTaskItem>.Get();
         item.Reset();

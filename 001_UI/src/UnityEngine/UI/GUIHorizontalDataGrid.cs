@@ -6,7 +6,7 @@ namespace UnityEngine.UI
     /// Horizontal grid: the end of the data is on the right (max.x) and the start on the left
     /// (min.x).
     /// </summary>
-    public class GUIHorizontalDataGrid : DataGrid
+    public class GUIHorizontalDataGrid : GUIDataGridII
     {
         protected override float GetSize(RectTransform item)
         {

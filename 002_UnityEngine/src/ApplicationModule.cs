@@ -1,0 +1,4 @@
+/// <summary>The application's module.</summary>
+public class ApplicationModule : BaseModule
+{
+}

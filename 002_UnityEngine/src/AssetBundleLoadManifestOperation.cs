@@ -1,0 +1,4 @@
+/// <summary>Loads the asset bundle manifest.</summary>
+public class AssetBundleLoadManifestOperation : AssetBundleLoadOperation
+{
+}

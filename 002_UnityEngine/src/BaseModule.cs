@@ -1,0 +1,35 @@
+/// <summary>A game module driven by GameMain.</summary>
+public class BaseModule
+{
+    public virtual void Init()
+    {
+    }
+
+    public virtual void Destroy()
+    {
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void FixedUpdate()
+    {
+    }
+
+    public virtual void LateUpdate()
+    {
+    }
+
+    public virtual void OnApplicationFocus()
+    {
+    }
+
+    public virtual void OnApplicationLostFocus()
+    {
+    }
+
+    public virtual void OnApplicationQuit()
+    {
+    }
+}

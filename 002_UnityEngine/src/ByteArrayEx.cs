@@ -1,0 +1,13 @@
+/// <summary>
+/// Byte buffer reader.
+/// </summary>
+public class ByteArrayEx
+{
+    public ByteArrayEx(int capacity)
+    {
+    }
+
+    public void InitBytesArray(byte[] bytes, int length)
+    {
+    }
+}

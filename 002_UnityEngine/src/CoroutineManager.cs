@@ -1,0 +1,4 @@
+/// <summary>Runs coroutines for objects that are not MonoBehaviours.</summary>
+public class CoroutineManager : SingletonMonoBehaviour<CoroutineManager>
+{
+}

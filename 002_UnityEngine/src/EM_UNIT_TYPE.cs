@@ -1,0 +1,7 @@
+/// <summary>
+/// Unit types of a BaseUnitProxy.
+/// </summary>
+public enum EM_UNIT_TYPE
+{
+    MAIN = 0,
+}

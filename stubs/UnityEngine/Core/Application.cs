@@ -1,0 +1,47 @@
+// Stand-in for Unity's Application: paths next to the program, platform, low-memory event and Quit.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    /// <summary>Run-time data about the application.</summary>
+    public class Application
+    {
+        public delegate void LowMemoryCallback();
+
+        /// <summary>Raised on the OS's low-memory warning (Engine.LowMemory).</summary>
+        public static event LowMemoryCallback lowMemory;
+
+        public static bool isPlaying { get { return true; } }
+
+        public static bool isEditor { get { return false; } }
+
+        public static RuntimePlatform platform
+        {
+            get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer; }
+        }
+
+        public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+
+        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
+
+        /// <summary>A writable folder kept between runs (created on first use).</summary>
+        public static string persistentDataPath { get { return Directory.CreateDirectory(Path.Combine(dataPath, "PersistentData")).FullName; } }
+
+        /// <summary>Quits at the end of the current frame.</summary>
+        public static void Quit()
+        {
+            Engine.s_QuitRequested = true;
+        }
+
+        internal static void RaiseLowMemory()
+        {
+            lowMemory?.Invoke();
+        }
+
+        internal static void Reset()
+        {
+            lowMemory = null;
+        }
+    }
+}

@@ -1,0 +1,63 @@
+// Stand-in for Unity's Animator: parameters and a clip-less current state whose time runs with the game.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    /// <summary>Animator without clips: SetTrigger, or SetInteger with a changed value, starts a new 1-second state
+    /// at time 0; its normalizedTime advances by Time.deltaTime * speed every frame.</summary>
+    public class Animator : Behaviour
+    {
+        private readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
+        private float m_StateTime;
+
+        public float speed { get; set; } = 1f;
+
+        private void Update()
+        {
+            m_StateTime += Time.deltaTime * speed;
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            AnimatorStateInfo info = new AnimatorStateInfo();
+            info.m_NormalizedTime = m_StateTime;
+            return info;
+        }
+
+        public void SetTrigger(string name)
+        {
+            m_Parameters[name] = true;
+            m_StateTime = 0f;
+        }
+
+        public void ResetTrigger(string name)
+        {
+            m_Parameters[name] = false;
+        }
+
+        public void SetInteger(string name, int value)
+        {
+            if (GetInteger(name) != value)
+            {
+                m_StateTime = 0f;
+            }
+            m_Parameters[name] = value;
+        }
+
+        public int GetInteger(string name)
+        {
+            object v;
+            return m_Parameters.TryGetValue(name, out v) && v is int ? (int)v : 0;
+        }
+
+        public void SetFloat(string name, float value) { m_Parameters[name] = value; }
+
+        public float GetFloat(string name)
+        {
+            object v;
+            return m_Parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f;
+        }
+
+        public void SetBool(string name, bool value) { m_Parameters[name] = value; }
+    }
+}
