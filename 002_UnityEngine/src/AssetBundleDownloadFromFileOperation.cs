@@ -105,7 +105,7 @@ public class AssetBundleDownloadFromFileOperation : AssetBundleDownloadFromWWWOp
 
     public override float Progress()
     {
-        if (isLoadComplete || IsDone() || assetBundleRequestFile.isDone)
+        if (isLoadComplete || IsDone())
         {
             return 1.0f;
         }

@@ -1,9 +1,10 @@
-/// <summary>Loads one asset bundle; subclasses say where from.</summary>
+/// <summary>Loads one asset bundle; subclasses say where from. Done once the download is, after FinishDownload (run once).</summary>
 public abstract class AssetBundleDownloadFromWWWOperation : AssetBundleLoadOperation
 {
     public string assetBundleName;
     public LoadedAssetBundle assetBundle;
     public string error;
+    bool m_Done;
 
     public AssetBundleDownloadFromWWWOperation(string assetBundleName)
     {
@@ -15,4 +16,19 @@ public abstract class AssetBundleDownloadFromWWWOperation : AssetBundleLoadOpera
     protected abstract void FinishDownload();
 
     public abstract string GetSourceURL();
+
+    public override bool IsDone()
+    {
+        if (!m_Done && downloadIsDone)
+        {
+            m_Done = true;
+            FinishDownload();
+        }
+        return m_Done;
+    }
+
+    public override bool CaculateProgress()
+    {
+        return true;
+    }
 }

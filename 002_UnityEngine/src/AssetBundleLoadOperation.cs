@@ -1,6 +1,6 @@
 using System.Collections;
 
-/// <summary>An asset bundle load that a coroutine can wait on.</summary>
+/// <summary>An asset bundle load that a coroutine can wait on: it runs until IsDone.</summary>
 public abstract class AssetBundleLoadOperation : IEnumerator
 {
     public object Current
@@ -17,21 +17,20 @@ public abstract class AssetBundleLoadOperation : IEnumerator
     {
     }
 
-    public bool IsDone()
-    {
-        return false;
-    }
+    public abstract bool IsDone();
 
-    public bool CaculateProgress()
+    /// <summary>Whether Progress counts in a load task's progress.</summary>
+    public virtual bool CaculateProgress()
     {
         return false;
     }
 
     public virtual float Progress()
     {
-        return 0;
+        return IsDone() ? 1 : 0;
     }
 
+    /// <summary>Nothing to free: AssetBundleManager.UnloadAssetBundle frees the bundle.</summary>
     public void Dispose()
     {
     }

@@ -49,6 +49,8 @@ public class LoadTaskItem
         urls.Clear();
         assetName = null;
         assetType = null;
+        sceneName = null;
+        additive = false;
         subLoaders.Clear();
         progressLoaders.Clear();
 

@@ -85,7 +85,7 @@ public class LoaderManager : SingletonMonoBehaviour<LoaderManager>
         if (HasFreeLoader())
         {
             LoadTaskItem item;
-            for (int i = 0; i < mLoadTasks.Count; ++i)
+            for (int i = 0; i < mLoadTasks.Count && HasFreeLoader(); ++i)
             {
                 item = mLoadTasks[i];
                 mLoadTasks.RemoveAt(i);

@@ -7,8 +7,8 @@ public static class ResUrl
     public const string ConfigPath = "config";
     public const string LuaListFileResPath32 = "lua32";
     public const string LuaListFileResPath64 = "lua64";
-    /// <summary>Bundle file suffix (none: bundles are folders).</summary>
-    public const string Endfix = "";
+    /// <summary>Bundle file suffix, cut from a bundle name to name its asset; the folders here have none (an empty one would make string.Replace throw).</summary>
+    public const string Endfix = ".unity3d";
     /// <summary>Name of a unit's shadow node.</summary>
     public const string ShadowPath = "Shadow";
 }

@@ -23,10 +23,19 @@ namespace UnityEngine
 
         public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
 
-        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
+        public static string streamingAssetsPath { get { return s_StreamingAssetsPath ?? Path.Combine(dataPath, "StreamingAssets"); } }
 
         /// <summary>A writable folder kept between runs (created on first use).</summary>
-        public static string persistentDataPath { get { return Directory.CreateDirectory(Path.Combine(dataPath, "PersistentData")).FullName; } }
+        public static string persistentDataPath { get { return Directory.CreateDirectory(s_PersistentDataPath ?? Path.Combine(dataPath, "PersistentData")).FullName; } }
+
+        static string s_StreamingAssetsPath, s_PersistentDataPath;
+
+        /// <summary>Host API (stand-in only): other folders for streamingAssetsPath and persistentDataPath (null: the default) until Engine.Clear.</summary>
+        public static void SetPaths(string streamingAssets, string persistentData)
+        {
+            s_StreamingAssetsPath = streamingAssets;
+            s_PersistentDataPath = persistentData;
+        }
 
         /// <summary>Quits at the end of the current frame.</summary>
         public static void Quit()
@@ -42,6 +51,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             lowMemory = null;
+            SetPaths(null, null);
         }
     }
 }
