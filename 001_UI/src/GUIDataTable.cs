@@ -216,7 +216,7 @@ public class GUIDataTable : MonoBehaviour
                 int idx = currentPage * pageColumn + i;
                 if (idx < _dataProvider.Length)
                 {
-                    renderer.index = i;
+                    renderer.index = idx;
                     renderer.data = _dataProvider[idx];
                 }
             }
