@@ -178,10 +178,8 @@ public class InteractGrass : MonoBehaviour
         Vector2 pos2 = new Vector2(vector.x, vector.z);
         int num = (int)(pos2.x / (float)this.blockSize);
         int num2 = (int)(pos2.y / (float)this.blockSize);
-        // A point left of or below the field gives a negative index, which the Count check alone
-        // does not exclude.
         int index = num2 * this.width + num;
-        if (this._grassList.Count > index)
+        if (num >= 0 && num < this.width && index >= 0 && this._grassList.Count > index)
         {
             GrassBlock grassBlock = this._grassList[index];
             grassBlock.CheckForce(range, pos2, power, this.width, this.height, lerp, this._grassList, this._grassMovedList, moveDir, vector);
@@ -238,7 +236,7 @@ public class InteractGrass : MonoBehaviour
         int num = (int)(vector.x / (float)this.blockSize);
         int num2 = (int)(vector.z / (float)this.blockSize);
         int index = num2 * this.width + num;
-        if (this._grassList.Count > index)
+        if (num >= 0 && num < this.width && index >= 0 && this._grassList.Count > index)
         {
             // grassNum is lowered by the removed count so the arrays shrink with the blades.
             int num3 = this._grassList[index].CheckDelete(range, new Vector2(vector.x, vector.z), this.width, this.height, this._grassList);

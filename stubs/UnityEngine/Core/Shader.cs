@@ -1,4 +1,4 @@
-// Stand-in for Unity's Shader: a named shader; Find sees only shaders that exist (created or loaded, not destroyed).
+// Stand-in for Unity's Shader: a named shader; Find sees only shaders that exist (created or loaded, not destroyed), else loads Resources/<name>.shader.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -18,7 +18,7 @@ namespace UnityEngine
         public static Shader Find(string name)
         {
             s_All.RemoveAll(s => s.m_Destroyed);
-            return s_All.Find(s => s.name == name);
+            return s_All.Find(s => s.name == name) ?? Resources.Load<Shader>(name);
         }
 
         /// <summary>A fixed id for a property name.</summary>
