@@ -12,7 +12,7 @@ public class BaseUnitProxy : ModelProxy
         DEACTIVE = 1,
     }
 
-    protected State mState;
+    protected State mState = State.DEACTIVE;
     protected List<BodyPart> mBodyParts = new List<BodyPart>();
     protected BodyPart mMainBodyPart;
 
@@ -42,21 +42,26 @@ public class BaseUnitProxy : ModelProxy
 
     public Vector3 position
     {
-        get { return default(Vector3); }
+        get { return mMainTS.position; }
     }
 
     public virtual Vector3 forward
     {
-        get { return default(Vector3); }
+        get { return mMainTS.forward; }
     }
 
     public virtual Vector3 eulerAngles
     {
-        get { return default(Vector3); }
+        get { return mMainTS.eulerAngles; }
     }
 
+    /// <summary>Pooled defaults: inactive, not the main unit, not in UI render mode.</summary>
     public virtual void Reset()
     {
+        mState = State.DEACTIVE;
+        type = EM_UNIT_TYPE.MAIN;
+        isMainUnit = false;
+        isUIRenderMode = false;
     }
 
     protected virtual void OnScaleChange()
@@ -67,20 +72,55 @@ public class BaseUnitProxy : ModelProxy
     {
     }
 
+    /// <summary>Turns the unit at once to face target (a point, or a direction if isDir) on the ground plane.</summary>
     public virtual void SetFaceTarget(Vector3 target, bool smooth, bool isDir = false)
     {
+        Vector3 dir = isDir ? target : target - position;
+        dir.y = 0;
+        if (dir != Vector3.zero)
+        {
+            mMainTS.rotation = Quaternion.LookRotation(dir);
+        }
     }
 
     public virtual void Update(float dt)
     {
     }
 
+    /// <summary>Gives the unit a pooled part of bodyType hanging on the part of attachBodyType; BODY is the main part.</summary>
+    public BodyPart AddBodyPart(int bodyType, int attachBodyType)
+    {
+        BodyPart part = PoolManager<BodyPart>.Get();
+        part.Reset();
+        part.InitBodyPart(bodyType, attachBodyType, this);
+        mBodyParts.Add(part);
+        if (bodyType == EM_BODYPART.BODY)
+        {
+            mMainBodyPart = part;
+        }
+        return part;
+    }
+
     public virtual void OnBodyPartLoaded(BodyPart part)
     {
+        foreach (BodyPart p in mBodyParts)
+        {
+            if (p != part)
+            {
+                p.OnBodyPartLoaded(part);
+            }
+        }
     }
 
     public void OnBodyPartVisible(BodyPart part)
     {
+        foreach (BodyPart p in mBodyParts)
+        {
+            if (p != part)
+            {
+                p.OnBodyPartVisible(part);
+            }
+        }
     }
 
     public virtual void OnBeforeRelease()
@@ -89,15 +129,40 @@ public class BaseUnitProxy : ModelProxy
 
     public BodyPart GetBodyPart(int bodyType)
     {
-        return null;
+        return mBodyParts.Find(p => p.bodyType == bodyType);
     }
 
+    /// <summary>Takes the part off the unit; the parts hanging on it fall back to the root.</summary>
     public void RemoveBodyPart(BodyPart part)
     {
+        if (mBodyParts.Remove(part))
+        {
+            if (mMainBodyPart == part)
+            {
+                mMainBodyPart = null;
+            }
+            foreach (BodyPart p in mBodyParts)
+            {
+                p.OnBodyPartRemove(part);
+            }
+        }
     }
 
+    /// <summary>Layer changes pass over effect-layer nodes and their children.</summary>
     public bool OnCheckSetLayer(Transform trans, int layer)
     {
-        return false;
+        return trans.gameObject.layer != LayerMask.NameToLayer("Effect");
+    }
+
+    /// <summary>Runs OnBeforeRelease, returns every part to the pool and deactivates the unit.</summary>
+    public override void Release()
+    {
+        OnBeforeRelease();
+        for (int i = mBodyParts.Count - 1; i >= 0; i--)
+        {
+            mBodyParts[i].Release();
+        }
+        mState = State.DEACTIVE;
+        base.Release();
     }
 }

@@ -12,6 +12,20 @@ namespace UnityEngine
 
         public float speed { get; set; } = 1f;
 
+        /// <summary>The controller's parameters: in the stand-in, every parameter set so far.</summary>
+        public AnimatorControllerParameter[] parameters
+        {
+            get
+            {
+                var list = new List<AnimatorControllerParameter>();
+                foreach (string key in m_Parameters.Keys)
+                {
+                    list.Add(new AnimatorControllerParameter { name = key });
+                }
+                return list.ToArray();
+            }
+        }
+
         private void Update()
         {
             m_StateTime += Time.deltaTime * speed;
