@@ -1,9 +1,11 @@
 using UnityEngine;
+using UnityEngine.UI;
 
-/// <summary>Image whose sprite is swapped by name.</summary>
+/// <summary>Swaps its Image's sprite by name, loaded from Resources.</summary>
 public class GUIChangeSpriteImage : MonoBehaviour
 {
     public void SetSprite(string spriteName)
     {
+        GetComponent<Image>().sprite = Resources.Load<Sprite>(spriteName);
     }
 }

@@ -28,6 +28,7 @@ end)";
         readonly KeraLua.Lua m_lua;
         readonly List<CustomLoader> m_loaders = new List<CustomLoader>();
         readonly LuaFunction m_findModule;
+        readonly LuaFunction m_print = Print;
 
         public LuaEnv()
         {
@@ -40,6 +41,7 @@ end)";
             m_lua.LoadString(k_Searcher, "searcher");
             m_lua.PushCFunction(m_findModule);
             m_lua.Call(1, 0);
+            m_lua.Register("print", m_print);
         }
 
         /// <summary>Lets require find modules through loader (tried in the order added).</summary>
@@ -81,6 +83,19 @@ end)";
         {
             m_lua.Dispose();
             rawL = IntPtr.Zero;
+        }
+
+        // As xLua does, Lua's print goes to Debug.Log with a "LUA: " prefix.
+        static int Print(IntPtr L)
+        {
+            var lua = KeraLua.Lua.FromIntPtr(L);
+            var parts = new string[lua.GetTop()];
+            for (int i = 0; i < parts.Length; i++)
+            {
+                parts[i] = lua.ToString(i + 1);
+            }
+            UnityEngine.Debug.Log("LUA: " + string.Join("\t", parts));
+            return 0;
         }
 
         int FindModule(IntPtr L)
