@@ -11,24 +11,7 @@ public class PropsProxy : MonoBehaviour
 
     public GameObject GetGameObject(string name)
     {
-        Transform t = Find(transform, name);
+        Transform t = TransformUtil.FindNode(transform, name);
         return t == null ? null : t.gameObject;
-    }
-
-    static Transform Find(Transform t, string name)
-    {
-        if (t.name == name)
-        {
-            return t;
-        }
-        for (int i = 0; i < t.childCount; i++)
-        {
-            Transform found = Find(t.GetChild(i), name);
-            if (found != null)
-            {
-                return found;
-            }
-        }
-        return null;
     }
 }
