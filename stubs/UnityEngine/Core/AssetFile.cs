@@ -1,12 +1,14 @@
 // Stand-in for Unity's asset import: turns one file of a bundle folder or Resources into an asset, by extension.
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.Json;
 
 namespace UnityEngine
 {
     internal static class AssetFile
     {
-        /// <summary>.prefab -> GameObject template, .bytes/.txt/.lua/.json -> TextAsset, .png -> Texture2D, .shader -> Shader.</summary>
+        /// <summary>.prefab -> GameObject template, .bytes/.txt/.lua/.json -> TextAsset, .png -> Texture2D, .shader -> Shader, .mat -> Material.</summary>
         internal static Object Load(string path)
         {
             Object asset;
@@ -26,11 +28,40 @@ namespace UnityEngine
                     break;
                 case ".shader":
                     return new Shader(File.ReadAllText(path).Trim());
+                case ".mat":
+                    asset = LoadMaterial(File.ReadAllText(path));
+                    break;
                 default:
                     return null;
             }
             asset.name = Path.GetFileNameWithoutExtension(path);
             return asset;
+        }
+
+        /// <summary>{"shader": name, "properties": {name: number or [r, g, b(, a)]}}; the shader must exist.</summary>
+        static Material LoadMaterial(string json)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(json))
+            {
+                JsonElement e = doc.RootElement;
+                var mat = new Material(Shader.Find(e.GetProperty("shader").GetString()));
+                if (e.TryGetProperty("properties", out JsonElement props))
+                {
+                    foreach (JsonProperty p in props.EnumerateObject())
+                    {
+                        if (p.Value.ValueKind == JsonValueKind.Number)
+                        {
+                            mat.SetFloat(p.Name, p.Value.GetSingle());
+                        }
+                        else
+                        {
+                            float[] c = Array.ConvertAll(p.Value.EnumerateArray().ToArray(), v => v.GetSingle());
+                            mat.SetColor(p.Name, new Color(c[0], c[1], c[2], c.Length > 3 ? c[3] : 1f));
+                        }
+                    }
+                }
+                return mat;
+            }
         }
 
         static int BigEndian(byte[] b, int i)
