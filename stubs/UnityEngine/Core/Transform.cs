@@ -116,8 +116,6 @@ namespace UnityEngine
             return t;
         }
 
-        public int GetSiblingIndex() { return Siblings().IndexOf(this); }
-
         public void SetSiblingIndex(int index)
         {
             List<Transform> list = Siblings();

@@ -44,11 +44,6 @@ namespace UnityEngine
             m_StateTime = 0f;
         }
 
-        public void ResetTrigger(string name)
-        {
-            m_Parameters[name] = false;
-        }
-
         public void SetInteger(string name, int value)
         {
             if (GetInteger(name) != value)
@@ -71,7 +66,5 @@ namespace UnityEngine
             object v;
             return m_Parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f;
         }
-
-        public void SetBool(string name, bool value) { m_Parameters[name] = value; }
     }
 }

@@ -8,6 +8,5 @@ namespace UnityEngine.UI
         /// <summary>0 matches the reference width, 1 the height.</summary>
         public float matchWidthOrHeight { get; set; }
 
-        public Vector2 referenceResolution { get; set; } = new Vector2(800, 600);
     }
 }

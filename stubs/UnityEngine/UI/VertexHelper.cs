@@ -8,11 +8,6 @@ namespace UnityEngine.UI
         private readonly List<UIVertex> m_Verts = new List<UIVertex>();
         private readonly List<int> m_Indices = new List<int>();
 
-        public int currentVertCount
-        {
-            get { return m_Verts.Count; }
-        }
-
         public void Clear()
         {
             m_Verts.Clear();
