@@ -4,6 +4,7 @@ using System.IO;
 using UnityEngine;
 using XLua;
 using Xunit;
+using static TestUtil;
 
 public class MovementTests
 {
@@ -42,18 +43,6 @@ public class MovementTests
         return go;
     }
 
-    // The shipped sample grid 1001 (16 x 12 cells of 1 from (100, 200), a wall at x 108 with a gap at z 210).
-    static void LoadGrid()
-    {
-        XPathUtil.sceneDatas.Clear();
-        LoaderManager.Instance.Load(ResUrl.ConfigPath, (ab, args) => ConfigManager.Instance.Init());
-        for (int i = 0; i < 10; i++)
-        {
-            Engine.Step(0.02f);
-        }
-        XPathUtil.InitPathfinder(new GameObject("scene"), 1001);
-    }
-
     static void Run(BaseUnitProxy unit, float dt, int frames)
     {
         for (int i = 0; i < frames; i++)
@@ -62,10 +51,7 @@ public class MovementTests
         }
     }
 
-    static void Near(Vector3 expected, Vector3 actual)
-    {
-        Assert.True((expected - actual).magnitude < 1e-3f, expected + " != " + actual);
-    }
+    static void Near(Vector3 expected, Vector3 actual) => TestUtil.Near(expected, actual, 1e-3f);
 
     [Fact]
     public void WalksAPathTellingLuaStartNodesAndEnd()
@@ -101,7 +87,7 @@ public class MovementTests
     public void WalksToATargetAroundTheWall()
     {
         Engine.Clear();
-        LoadGrid();
+        LoadSampleGrid();
         CombatUnitProxy unit = Unit(new Vector3(105.5f, 1, 205.5f));
         var nodes = new List<Vector3>();
         unit.lua_OnMovePathNode = nodes.Add;
@@ -121,7 +107,7 @@ public class MovementTests
     public void WalkAndMotionStopAtTheWallAndTheObstacleFollowsTheUnit()
     {
         Engine.Clear();
-        LoadGrid();
+        LoadSampleGrid();
         CombatUnitProxy unit = Unit(new Vector3(105.5f, 1, 205.5f));
         int ends = 0;
         unit.lua_OnMoveEnd = () => ends++;

@@ -3,30 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static TestUtil;
 
 public class PathGridTests
 {
-    // Sample scene 1001: 16 x 12 cells of 1 from (100, 200); wall at x 108 with a gap at z 210;
-    // a closed ring around cell (13, 9); PK at x >= 112, z < 204; safe (height 2) at x < 104, z < 204;
-    // players-only safe at x < 104, z >= 208; other heights 1.
-    static GameObject LoadSample()
-    {
-        Engine.Clear();
-        XPathUtil.sceneDatas.Clear();
-        bool loaded = false;
-        LoaderManager.Instance.Load(ResUrl.ConfigPath, (ab, args) => { ConfigManager.Instance.Init(); loaded = true; });
-        // Ten frames: the task also unloads its bundle, as it does at boot.
-        for (int i = 0; i < 10; i++)
-        {
-            Engine.Step(0.02f);
-        }
-        Assert.True(loaded);
-        Assert.Null(AssetBundleManager.GetLoadedAssetBundle(ResUrl.ConfigPath));
-        var scene = new GameObject("scene");
-        XPathUtil.InitPathfinder(scene, 1001);
-        return scene;
-    }
-
     static Vector3 P(float x, float z)
     {
         return new Vector3(x, 0, z);
@@ -35,7 +15,8 @@ public class PathGridTests
     [Fact]
     public void SampleGridLoadsFromConfigBundleAndAnswersQueries()
     {
-        GameObject scene = LoadSample();
+        Engine.Clear();
+        GameObject scene = LoadSampleGrid();
         Assert.Same(scene.GetComponent<XPathfinder>(), XPathfinder.Instance);
         Assert.Null(ConfigManager.Instance.GetBytes("1001", false));
         Assert.Same(XPathUtil.GetNodeByIndex(8, 10), XPathUtil.GetNodeByID(10 * 16 + 8));
@@ -64,7 +45,8 @@ public class PathGridTests
     [Fact]
     public void GridIsCachedPerSceneAndAnotherSceneReplacesThePathfinder()
     {
-        GameObject scene = LoadSample();
+        Engine.Clear();
+        GameObject scene = LoadSampleGrid();
         XPathfinder first = XPathfinder.Instance;
         XPathUtil.InitPathfinder(scene, 1001);
         Assert.Same(first, XPathfinder.Instance);
@@ -96,7 +78,8 @@ public class PathGridTests
     [Fact]
     public void DynamicObstaclesAreCountedPerNode()
     {
-        LoadSample();
+        Engine.Clear();
+        LoadSampleGrid();
         var a = new List<XNode>();
         var b = new List<XNode>();
         XPathUtil.SetDynmicObstacle(P(105.5f, 205.5f), 1, a);
@@ -140,7 +123,8 @@ public class PathGridTests
     [Fact]
     public void LineHelpersStopAtWallsAndMarkFailure()
     {
-        LoadSample();
+        Engine.Clear();
+        LoadSampleGrid();
         Vector3 found = XPathUtil.GetLineWalkablePoint(Vector3.right, P(108.5f, 202.5f), 1);
         Assert.InRange(found.x, 109, 109.06f);
         Assert.Equal(float.MaxValue, XPathUtil.GetLineWalkablePoint(Vector3.right, P(108.1f, 202.5f), 0.5f).x);
@@ -151,7 +135,8 @@ public class PathGridTests
     [Fact]
     public void AroundPointAndMapClamp()
     {
-        LoadSample();
+        Engine.Clear();
+        LoadSampleGrid();
         Vector3 around = XPathUtil.FindAroundWalkablePoint(P(108.5f, 202.5f), Vector3.forward, 5);
         Assert.True(around.x > 109 && XPathUtil.IsWalkable(around));
         Assert.Equal(1, around.y);
@@ -165,7 +150,8 @@ public class PathGridTests
     [Fact]
     public void PathGoesThroughTheGapAndFailsWhenClosedOff()
     {
-        LoadSample();
+        Engine.Clear();
+        LoadSampleGrid();
         // The unit's own obstacle on its start cell does not block it.
         XPathUtil.SetDynmicWalkable(102.5f, 202.5f, false);
         List<Vector3> path = XPathfinder.Instance.FindPath(P(102.7f, 202.2f), P(114.5f, 202.5f));

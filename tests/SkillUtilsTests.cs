@@ -1,14 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static TestUtil;
 
 public class SkillUtilsTests
 {
-    static void Near(Vector3 expected, Vector3 actual)
-    {
-        Assert.True(Vector3.Distance(expected, actual) < 0.01f, $"expected {expected.x},{expected.y},{expected.z} got {actual.x},{actual.y},{actual.z}");
-    }
-
     [Fact]
     public void SkillAreaOutlinesAndHits()
     {
