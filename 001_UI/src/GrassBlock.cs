@@ -30,22 +30,18 @@ public class GrassBlock
     public void CheckForce(int range, Vector2 pos, float power, int width, int height, float lerp, List<GrassBlock> grassList, List<GrassBlock> movedList, Vector3 moveDir, Vector3 localPos)
     {
         Vector2 dir = new Vector2(moveDir.x, moveDir.z).normalized;
-        for (int y = System.Math.Max(0, m_Y - range); y <= System.Math.Min(height - 1, m_Y + range); y++)
+        foreach (GrassBlock block in Around(range, width, height, grassList))
         {
-            for (int x = System.Math.Max(0, m_X - range); x <= System.Math.Min(width - 1, m_X + range); x++)
+            foreach (GrassSprite sprite in block.content)
             {
-                GrassBlock block = grassList[y * width + x];
-                foreach (GrassSprite sprite in block.content)
-                {
-                    sprite.forceDir += dir * (power / (1f + Vector2.Distance(sprite.flatPos, pos)));
-                    sprite.end = false;
-                }
-                block.lerp = lerp;
-                if (!block.hasPower)
-                {
-                    block.hasPower = true;
-                    movedList.Add(block);
-                }
+                sprite.forceDir += dir * (power / (1f + Vector2.Distance(sprite.flatPos, pos)));
+                sprite.end = false;
+            }
+            block.lerp = lerp;
+            if (!block.hasPower)
+            {
+                block.hasPower = true;
+                movedList.Add(block);
             }
         }
     }
@@ -54,13 +50,22 @@ public class GrassBlock
     public int CheckDelete(float range, Vector2 pos, int width, int height, List<GrassBlock> grassList)
     {
         int removed = 0;
-        for (int y = System.Math.Max(0, m_Y - 1); y <= System.Math.Min(height - 1, m_Y + 1); y++)
+        foreach (GrassBlock block in Around(1, width, height, grassList))
         {
-            for (int x = System.Math.Max(0, m_X - 1); x <= System.Math.Min(width - 1, m_X + 1); x++)
-            {
-                removed += grassList[y * width + x].content.RemoveAll(s => Vector2.Distance(s.flatPos, pos) <= range);
-            }
+            removed += block.content.RemoveAll(s => Vector2.Distance(s.flatPos, pos) <= range);
         }
         return removed;
+    }
+
+    // The cells within cells of this one, inside the field.
+    private IEnumerable<GrassBlock> Around(int cells, int width, int height, List<GrassBlock> grassList)
+    {
+        for (int y = System.Math.Max(0, m_Y - cells); y <= System.Math.Min(height - 1, m_Y + cells); y++)
+        {
+            for (int x = System.Math.Max(0, m_X - cells); x <= System.Math.Min(width - 1, m_X + cells); x++)
+            {
+                yield return grassList[y * width + x];
+            }
+        }
     }
 }

@@ -53,22 +53,14 @@ public static class GameUtility
     /// <summary>Sets the layer on go and, if recursive, its descendants; a transform that check rejects is skipped with its subtree.</summary>
     public static void SetLayer(GameObject go, int layer, bool recursive, CheckLayer check)
     {
-        SetLayer(go.transform, layer, recursive, check);
-    }
-
-    private static void SetLayer(Transform t, int layer, bool recursive, CheckLayer check)
-    {
-        if (check != null && !check(t, layer))
+        TransformUtil.Foreach(go.transform, t =>
         {
-            return;
-        }
-        t.gameObject.layer = layer;
-        if (recursive)
-        {
-            for (int i = 0; i < t.childCount; i++)
+            if (check != null && !check(t, layer))
             {
-                SetLayer(t.GetChild(i), layer, true, check);
+                return false;
             }
-        }
+            t.gameObject.layer = layer;
+            return recursive;
+        });
     }
 }
