@@ -1,4 +1,4 @@
-// Stand-in for Unity's Application: paths next to the program, platform, low-memory event and Quit.
+// Stand-in for Unity's Application: paths next to the program, low-memory event and Quit.
 using System;
 using System.IO;
 
@@ -15,11 +15,6 @@ namespace UnityEngine
         public static bool isPlaying { get { return true; } }
 
         public static bool isEditor { get { return false; } }
-
-        public static RuntimePlatform platform
-        {
-            get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer; }
-        }
 
         public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
 

@@ -20,19 +20,11 @@ namespace UnityEngine
 
         public float progress { get { return m_Progress; } }
 
-        /// <summary>When false, the operation stops at progress 0.9 until set back to true.</summary>
-        public bool allowSceneActivation { get; set; } = true;
-
         // Returns true once finished.
         internal bool Update()
         {
             if (!m_IsDone)
             {
-                if (!allowSceneActivation)
-                {
-                    m_Progress = 0.9f;
-                    return false;
-                }
                 m_Finish?.Invoke();
                 m_Progress = 1f;
                 m_IsDone = true;

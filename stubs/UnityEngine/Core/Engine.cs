@@ -1,5 +1,4 @@
 // The host's part of the engine stand-in (not Unity API): runs frames and sends what the OS would.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -14,17 +13,10 @@ namespace UnityEngine
         internal static readonly List<AsyncOperation> s_Operations = new List<AsyncOperation>();
         internal static bool s_QuitRequested;
 
-        /// <summary>Raised at the start of each Step, for other parts of the stand-in.</summary>
-        internal static event Action beforeFrame;
-
-        /// <summary>True once Quit has run (also after Application.Quit at the end of that frame).</summary>
-        public static bool hasQuit { get; private set; }
-
         /// <summary>Runs one frame: time, async operations, Starts, FixedUpdate, Update, coroutines, LateUpdate, destroys.</summary>
         public static void Step(float deltaTime)
         {
             Time.Advance(deltaTime);
-            beforeFrame?.Invoke();
             foreach (AsyncOperation op in s_Operations.ToArray())
             {
                 if (op.Update())
@@ -129,7 +121,6 @@ namespace UnityEngine
                 Messages.Send(c, "OnApplicationQuit");
             }
             DestroyAll();
-            hasQuit = true;
         }
 
         /// <summary>Raises Application.lowMemory as the OS's memory warning does.</summary>
@@ -147,7 +138,6 @@ namespace UnityEngine
             s_Coroutines.Clear();
             s_Operations.Clear();
             s_QuitRequested = false;
-            hasQuit = false;
             AssetBundle.UnloadAll();
             Resources.s_Cache.Clear();
             Time.Reset();

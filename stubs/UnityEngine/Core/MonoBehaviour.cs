@@ -20,25 +20,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.m_Owner == this)
-            {
-                routine.m_Done = true;
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in Engine.s_Coroutines)
-            {
-                if (co.m_Owner == this && co.m_Stack.Count > 0 && co.m_Stack[0] == routine)
-                {
-                    co.m_Done = true;
-                }
-            }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in Engine.s_Coroutines)

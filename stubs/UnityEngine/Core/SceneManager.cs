@@ -4,7 +4,7 @@ namespace UnityEngine.SceneManagement
     /// <summary>Loads and unloads (empty) scenes.</summary>
     public class SceneManager
     {
-        /// <summary>On the next frame (once allowSceneActivation): a Single load destroys every root not kept with DontDestroyOnLoad.</summary>
+        /// <summary>On the next frame: a Single load destroys every root not kept with DontDestroyOnLoad.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             return new AsyncOperation(() =>

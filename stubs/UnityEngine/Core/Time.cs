@@ -12,13 +12,9 @@ namespace UnityEngine
 
         public static float deltaTime { get; private set; }
 
-        public static float unscaledTime { get; private set; }
-
         public static float unscaledDeltaTime { get; private set; }
 
         public static float fixedDeltaTime { get; set; } = 0.02f;
-
-        public static float timeScale { get; set; } = 1f;
 
         public static int frameCount { get; private set; }
 
@@ -29,16 +25,14 @@ namespace UnityEngine
         {
             frameCount++;
             unscaledDeltaTime = dt;
-            unscaledTime += dt;
-            deltaTime = dt * timeScale;
+            deltaTime = dt;
             time += deltaTime;
         }
 
         internal static void Reset()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
+            time = deltaTime = unscaledDeltaTime = 0f;
             fixedDeltaTime = 0.02f;
-            timeScale = 1f;
             frameCount = 0;
         }
     }
