@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI Button: a left click on an active, interactable button fires onClick.
+// Stand-in for Unity's UI Button: a left click on an active button fires onClick.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -15,7 +15,7 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable())
+            if (eventData.button != PointerEventData.InputButton.Left || !IsActive())
                 return;
             onClick.Invoke();
         }

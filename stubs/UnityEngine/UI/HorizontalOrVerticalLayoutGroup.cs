@@ -7,23 +7,10 @@ namespace UnityEngine.UI
     {
         public float spacing { get; set; }
 
-        /// <summary>When true the group sets each child's width to its preferred width.</summary>
-        public bool childControlWidth { get; set; }
-
-        /// <summary>When true the group sets each child's height to its preferred height.</summary>
-        public bool childControlHeight { get; set; }
-
-        /// <summary>Child sizes as the layout uses them.</summary>
+        /// <summary>Child sizes as the layout uses them: their own.</summary>
         private List<Vector2> GetChildSizes(List<RectTransform> children)
         {
-            var sizes = new List<Vector2>();
-            foreach (var child in children)
-            {
-                sizes.Add(new Vector2(
-                    childControlWidth ? LayoutUtility.GetPreferredWidth(child) : child.rect.width,
-                    childControlHeight ? LayoutUtility.GetPreferredHeight(child) : child.rect.height));
-            }
-            return sizes;
+            return children.ConvertAll(child => child.rect.size);
         }
 
         /// <summary>Lays children along x (vertical false) or y (vertical true).</summary>

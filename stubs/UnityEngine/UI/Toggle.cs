@@ -30,7 +30,7 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable())
+            if (eventData.button != PointerEventData.InputButton.Left || !IsActive())
                 return;
             isOn = !isOn;
         }
