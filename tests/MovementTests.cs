@@ -8,11 +8,6 @@ using static TestUtil;
 
 public class MovementTests
 {
-    static Vector3 P(float x, float z)
-    {
-        return new Vector3(x, 0, z);
-    }
-
     static CombatUnitProxy Unit(Vector3 pos)
     {
         var unit = new CombatUnitProxy();

@@ -7,11 +7,6 @@ using static TestUtil;
 
 public class PathGridTests
 {
-    static Vector3 P(float x, float z)
-    {
-        return new Vector3(x, 0, z);
-    }
-
     [Fact]
     public void SampleGridLoadsFromConfigBundleAndAnswersQueries()
     {

@@ -4,6 +4,12 @@ using Xunit;
 /// <summary>What several test classes share.</summary>
 static class TestUtil
 {
+    /// <summary>A point on the ground plane.</summary>
+    public static Vector3 P(float x, float z)
+    {
+        return new Vector3(x, 0, z);
+    }
+
     public static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f)
     {
         Assert.True(Vector3.Distance(expected, actual) < tolerance, $"expected {expected.x},{expected.y},{expected.z} got {actual.x},{actual.y},{actual.z}");
