@@ -130,6 +130,34 @@ public class DataGridTests
     }
 
     [Fact]
+    public void ContentPastAnEndComesBackAfterTheDrag()
+    {
+        var grid = Grid<GUIDataGridII>(true, new Vector2(200, 300), new Vector2(200, 100));
+        grid.dataProvider = Items(10);
+        Engine.Step(0.1f);
+        grid.GoToEnd();
+        Engine.Step(0.1f);
+        // A fling at the end glides back to it, not on into empty space.
+        Drag(grid, new Vector2(0, 250));
+        for (int i = 0; i < 20; i++)
+            Engine.Step(0.1f);
+        Assert.Equal(new[] { 6, 7, 8, 9 }, Indices(grid));
+        Assert.Equal(-300, grid.content.anchoredPosition.y - grid.content.rect.height, 3);
+
+        // A drag past the start, held, stays; released, the first column is back on the left.
+        var row = Grid<GUIHorizontalDataGrid>(false, new Vector2(300, 100), new Vector2(100, 100));
+        row.dataProvider = Items(20);
+        Engine.Step(0.1f);
+        Drag(row, new Vector2(150, 0), false);
+        Engine.Step(0.1f);
+        Assert.Equal(150, row.content.anchoredPosition.x, 3);
+        ExecuteEvents.Execute(row.gameObject, new PointerEventData(null) { position = new Vector2(150, 0) }, ExecuteEvents.endDragHandler);
+        Engine.Step(0.1f);
+        Assert.Equal(0, row.content.anchoredPosition.x, 3);
+        Assert.Equal(new[] { 0, 1, 2 }, Indices(row));
+    }
+
+    [Fact]
     public void HorizontalGridScrollsAlongX()
     {
         var grid = Grid<GUIHorizontalDataGrid>(false, new Vector2(300, 100), new Vector2(100, 100));

@@ -5,7 +5,7 @@ namespace UnityEngine.UI
     /// <summary>
     /// Scroll view with list-view hooks; base of the data grids. A drag moves the content along the
     /// enabled axes, it glides on after the drag, and each LateUpdate lets UpdateItems add or remove
-    /// rows until the content covers the view.
+    /// rows until the content covers the view; out of a drag, content past an end is put back.
     /// </summary>
     public class GUIScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
@@ -90,7 +90,57 @@ namespace UnityEngine.UI
                 SetContentAnchoredPosition(content.anchoredPosition + m_Velocity * dt);
             }
             UpdateBounds(true);
+            if (!m_Dragging)
+            {
+                Vector2 offset = CalculateOffset();
+                if (offset != Vector2.zero)
+                {
+                    // The glide stops at the edge it came back to.
+                    if (offset.x != 0)
+                    {
+                        m_Velocity.x = 0;
+                    }
+                    if (offset.y != 0)
+                    {
+                        m_Velocity.y = 0;
+                    }
+                    SetContentAnchoredPosition(content.anchoredPosition + offset);
+                    UpdateBounds(true);
+                }
+            }
             m_PrevPosition = content.anchoredPosition;
+        }
+
+        /// <summary>
+        /// How far the content must move so that neither of its edges lies inside the view; content
+        /// shorter than the view is put with its start (left, top) on the view's start.
+        /// </summary>
+        private Vector2 CalculateOffset()
+        {
+            Vector2 offset = Vector2.zero;
+            if (horizontal)
+            {
+                if (m_ContentBounds.min.x > m_ViewBounds.min.x)
+                {
+                    offset.x = m_ViewBounds.min.x - m_ContentBounds.min.x;
+                }
+                else if (m_ContentBounds.max.x < m_ViewBounds.max.x)
+                {
+                    offset.x = m_ViewBounds.max.x - m_ContentBounds.max.x;
+                }
+            }
+            if (vertical)
+            {
+                if (m_ContentBounds.max.y < m_ViewBounds.max.y)
+                {
+                    offset.y = m_ViewBounds.max.y - m_ContentBounds.max.y;
+                }
+                else if (m_ContentBounds.min.y > m_ViewBounds.min.y)
+                {
+                    offset.y = m_ViewBounds.min.y - m_ContentBounds.min.y;
+                }
+            }
+            return offset;
         }
 
         public void StopMovement()
