@@ -114,11 +114,14 @@ public class MovementTests
         Assert.Equal(1, ends);
         Assert.True(XPathUtil.IsWalkable(P(105.5f, 205.5f)));
         Assert.False(XPathUtil.IsWalkable(P(107.5f, 205.5f)));
-        unit.moveControl.EnableObstacle(false);
+        // Placed back, the obstacle goes with it.
+        unit.position = new Vector3(105.5f, 1, 205.5f);
         Assert.True(XPathUtil.IsWalkable(P(107.5f, 205.5f)));
+        Assert.False(XPathUtil.IsWalkable(P(105.5f, 205.5f)));
+        unit.moveControl.EnableObstacle(false);
+        Assert.True(XPathUtil.IsWalkable(P(105.5f, 205.5f)));
 
         // A motion that may not cross ends at the last walkable point, with its callback.
-        unit.mainTS.position = new Vector3(105.5f, 1, 205.5f);
         bool ended = false;
         unit.BeginMotion(10, 10, 1, false, new Vector3(111.5f, 1, 205.5f), m => ended = true);
         Run(unit, 0.05f, 12);

@@ -72,6 +72,9 @@ public class UnitModelTests
         GameObject bodyGo = Model("body");
         unit.mainTS.gameObject.layer = 9;
         weapon.SetBodyGameObject(Model("sword", false), "mount");
+        // Loaded before the body, the sword hangs on the unit until the body is there.
+        Assert.Same(unit.mainTS, weapon.mainTS.parent);
+        Assert.Equal(9, weapon.mainTS.Find("mesh").gameObject.layer);
         body.SetBodyGameObject(bodyGo, null);
         Transform mount = bodyGo.transform.Find("mount");
         Assert.Same(body, unit.mainBodyPart);

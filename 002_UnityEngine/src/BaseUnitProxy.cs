@@ -40,9 +40,15 @@ public class BaseUnitProxy : ModelProxy
         get { return mMainTS; }
     }
 
+    /// <summary>Placing the unit tells OnPositionChange.</summary>
     public Vector3 position
     {
         get { return mMainTS.position; }
+        set
+        {
+            mMainTS.position = value;
+            OnPositionChange();
+        }
     }
 
     public virtual Vector3 forward
@@ -127,9 +133,10 @@ public class BaseUnitProxy : ModelProxy
     {
     }
 
+    /// <summary>The part of bodyType once its model is there; null before.</summary>
     public BodyPart GetBodyPart(int bodyType)
     {
-        return mBodyParts.Find(p => p.bodyType == bodyType);
+        return mBodyParts.Find(p => p.bodyType == bodyType && p.mainTS != null);
     }
 
     /// <summary>Takes the part off the unit; the parts hanging on it fall back to the root.</summary>

@@ -195,6 +195,16 @@ namespace UnityEngine
                 }
                 return nl;
             }
+            if (v is IDictionary dict)
+            {
+                IDictionary nd = (IDictionary)Activator.CreateInstance(t);
+                map[v] = nd;
+                foreach (DictionaryEntry e in dict)
+                {
+                    nd[CopyValue(e.Key, map)] = CopyValue(e.Value, map);
+                }
+                return nd;
+            }
             if (t.IsClass && !(v is YieldInstruction) && (t.Assembly == typeof(Object).Assembly || t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly))
             {
                 object nv = s_Clone.Invoke(v, null);

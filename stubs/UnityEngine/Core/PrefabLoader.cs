@@ -11,7 +11,10 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
 
-        /// <summary>{"name", "active", "layer", "tag", "components": [{"type": ..., key: value}], "children": [...]}</summary>
+        /// <summary>
+        /// {"name", "active", "layer", "tag", "components": [{"type": ..., key: value}], "children": [...]}; an
+        /// Animator lists its controller's parameters as "parameterNames": ["name", ...].
+        /// </summary>
         internal static GameObject Load(string json)
         {
             using (JsonDocument doc = JsonDocument.Parse(json))

@@ -10,15 +10,20 @@ namespace UnityEngine
         private readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
         private float m_StateTime;
 
+        /// <summary>The controller's parameter names, as a prefab lists them.</summary>
+        public string[] parameterNames;
+
         public float speed { get; set; } = 1f;
 
-        /// <summary>The controller's parameters: in the stand-in, every parameter set so far.</summary>
+        /// <summary>The controller's parameters: in the stand-in, the listed names and every parameter set so far.</summary>
         public AnimatorControllerParameter[] parameters
         {
             get
             {
                 var list = new List<AnimatorControllerParameter>();
-                foreach (string key in m_Parameters.Keys)
+                var names = new HashSet<string>(m_Parameters.Keys);
+                names.UnionWith(parameterNames ?? new string[0]);
+                foreach (string key in names)
                 {
                     list.Add(new AnimatorControllerParameter { name = key });
                 }
