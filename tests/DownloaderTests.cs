@@ -16,7 +16,8 @@ public class DownloaderTests : IDisposable
     readonly byte[] m_Body = new byte[2500];
     int m_Requests;
 
-    // Serves /file (2500 bytes), /fail (500) and anything else with an empty body, one connection at a time.
+    // Serves /file (2500 bytes), /short (2500 declared, 1000 sent), /fail (500) and anything else with an empty
+    // body, one connection at a time.
     public DownloaderTests()
     {
         new System.Random(1).NextBytes(m_Body);
@@ -35,10 +36,10 @@ public class DownloaderTests : IDisposable
                     while (!string.IsNullOrEmpty(reader.ReadLine()))
                     {
                     }
-                    byte[] body = path == "/file" ? m_Body : new byte[0];
+                    byte[] body = path == "/file" || path == "/short" ? m_Body : new byte[0];
                     string status = path == "/fail" ? "500 Error" : "200 OK";
                     stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
-                    stream.Write(body);
+                    stream.Write(body, 0, path == "/short" ? 1000 : body.Length);
                 }
             }
             catch (Exception)
@@ -117,5 +118,17 @@ public class DownloaderTests : IDisposable
         Assert.Contains("500", unit.downError);
         Assert.False(File.Exists(unit.writePath));
         Assert.Empty(progress);
+    }
+
+    [Fact]
+    public void BodyCutShortFailsWithTheReplysHeaders()
+    {
+        Engine.Clear();
+        var (ok, unit, progress) = Download(Url("/short"));
+
+        Assert.False(ok);
+        Assert.Equal(3, unit.downloadCount);
+        Assert.Equal("2500", unit.headers["Content-Length"]);
+        Assert.False(File.Exists(unit.writePath));
     }
 }

@@ -168,5 +168,10 @@ public class GrassTests
         grass.DeleteGrassAtPos(5f, Origin + new Vector3(-1.5f, 0f, 0.5f));
         Assert.Equal(0, Moved(grass));
         Assert.Equal(5, grass.grassCount);
+
+        // Blades made off the field are dropped, not filed in another row.
+        grass.GenGrassAtPos(2, 0.1f, Origin + new Vector3(5.5f, 0f, 1.5f));
+        grass.GenGrassAtPos(2, 0.1f, Origin + new Vector3(1.5f, 0f, -2f));
+        Assert.Equal(5, grass.grassCount);
     }
 }

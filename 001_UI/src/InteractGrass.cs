@@ -294,8 +294,7 @@ public class InteractGrass : MonoBehaviour
 
     /// <summary>
     /// Makes one blade with random height, angle in [0, pi), tile and elasticity, and files it in
-    /// the cell under pos; a blade outside the grid that passes the Count check can go to a wrong
-    /// cell, and a larger index drops it.
+    /// the cell under pos; a blade outside the grid is dropped.
     /// </summary>
     public void GenSprite(Vector3 pos)
     {
@@ -318,7 +317,7 @@ public class InteractGrass : MonoBehaviour
         int num = (int)(pos.x / (float)this.blockSize);
         int num2 = (int)(pos.z / (float)this.blockSize);
         int index = num2 * this.width + num;
-        if (this._grassList.Count > index)
+        if (num >= 0 && num < this.width && index >= 0 && this._grassList.Count > index)
         {
             this._grassList[index].AddGrass(grassSprite);
         }
@@ -332,7 +331,7 @@ public class InteractGrass : MonoBehaviour
         int num = (int)(data.pos.x / (float)this.blockSize);
         int num2 = (int)(data.pos.z / (float)this.blockSize);
         int index = num2 * this.width + num;
-        if (this._grassList.Count > index)
+        if (num >= 0 && num < this.width && index >= 0 && this._grassList.Count > index)
         {
             this._grassList[index].AddGrass(grassSprite);
         }

@@ -73,6 +73,7 @@ public class Downloader
     {
         HttpWebRequest httpReq = null;
         WebResponse response = null;
+        WebHeaderCollection headers = null;
         Stream responseStream = null;
         FileStream fs = null;
         string tempFileSavePath = downUnit.writePath;
@@ -100,6 +101,7 @@ public class Downloader
             httpReq.ReadWriteTimeout = ReadWriteTimeOut;
             httpReq.Timeout = TimeOutWait;
             response = httpReq.GetResponse();
+            headers = response.Headers;
             responseStream = response.GetResponseStream();
             //总共大小			 
             long totalSize = response.ContentLength;
@@ -224,10 +226,10 @@ public class Downloader
                     AppTools.DeleteFile(tempFileSavePath);
                     if (downloadComplete != null)
                     {
-                        // response belongs to the last attempt only, and is null when that attempt
-                        // failed before GetResponse returned.
+                        // The headers belong to the last attempt only, read before its response was
+                        // closed; there are none when that attempt failed before GetResponse returned.
                         if (response != null)
-                            downUnit.headers = response.Headers;
+                            downUnit.headers = headers;
                         downloadComplete(false, downUnit);
                     }
                 }
