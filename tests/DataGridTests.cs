@@ -101,6 +101,14 @@ public class DataGridTests
         Assert.Equal("item4", chosen);
         Assert.Equal(4, grid.selectIndex);
         Assert.True(Rows(grid)[2].selected);
+        // Selecting an index not shown drops the shown highlight; a new list moves it to the row of
+        // the selected index.
+        grid.selectIndex = 50;
+        Assert.DoesNotContain(Rows(grid), r => r.selected);
+        Assert.Equal("item50", grid.selectedItem);
+        grid.selectIndex = 3;
+        grid.dataProvider = Items(100);
+        Assert.Equal(new[] { false, false, false, true }, Rows(grid).Select(r => r.selected));
 
         bool atEnd = false;
         grid.goToEndHandler = () => atEnd = true;
@@ -110,6 +118,12 @@ public class DataGridTests
         Assert.Equal(new[] { 96, 97, 98, 99 }, Indices(grid));
         // The last row's bottom sits on the view's bottom.
         Assert.Equal(-300, grid.content.anchoredPosition.y - grid.content.rect.height, 3);
+
+        // From the end, item 90 is brought to the view's top.
+        grid.GoToItem(90);
+        Engine.Step(0.1f);
+        Engine.Step(0.1f);
+        Assert.Equal(System.Array.IndexOf(Indices(grid), 90) * 100, grid.content.anchoredPosition.y, 3);
     }
 
     [Fact]
@@ -184,6 +198,10 @@ public class DataGridTests
         // Back up: the partial last line (9) goes alone, whole lines come back at the start.
         Drag(grid, new Vector2(0, -150), false);
         Assert.Equal(Enumerable.Range(0, 9), Indices(grid));
+        grid.GoToItem(7);
+        Engine.Step(0.1f);
+        Engine.Step(0.1f);
+        Assert.Equal(System.Array.IndexOf(Indices(grid), 7) / 3 * 100, grid.content.anchoredPosition.y, 3);
 
         // Starting at 2 leaves no room for a whole line before it.
         grid.RefillCells(2);
@@ -212,6 +230,10 @@ public class DataGridTests
         grid.UpdateDataProvider(Items(2));
         Assert.Equal(new[] { 0, 1 }, Indices(grid));
         Assert.Equal(2, grid.totalCount);
+        // Grown again, the rows go on from the last one kept.
+        grid.UpdateDataProvider(Items(100));
+        Engine.Step(0.1f);
+        Assert.Equal(new[] { 0, 1, 2 }, Indices(grid));
     }
 
     [Fact]
@@ -254,5 +276,10 @@ public class DataGridTests
         Assert.Equal("item12", chosen);
         Assert.Equal(12, table.selectIndex());
         Assert.True(rows[2].selected);
+
+        // Shrunk below the page shown, the page is left empty.
+        table.NextPage();
+        table.UpdateDataProvider(Items(15));
+        Assert.Equal(0, table.content.childCount);
     }
 }

@@ -530,6 +530,12 @@ public class GUIDataGridII : UnityEngine.UI.GUIScrollRect
                 child.data = _dataProvider[child.index];
             }
         }
+        // The rows left end at the new last item, so later rows are added from there.
+        if (itemTypeEnd > totalCount)
+        {
+            itemTypeEnd = totalCount;
+            itemTypeStart = Math.Min(itemTypeStart, totalCount);
+        }
     }
 
     public void RefillCells(int startIdx = 0)
@@ -560,6 +566,8 @@ public class GUIDataGridII : UnityEngine.UI.GUIScrollRect
                     --i;
                 }
             }
+            // The highlight moves to the row now bound to the selected index.
+            selectIndex = _selectedIndex;
             //滚动到最开始的地方
             if (content.childCount > 0)
             {
@@ -622,8 +630,14 @@ public class GUIDataGridII : UnityEngine.UI.GUIScrollRect
         set
         {
             // Highlights only a row that is currently visible. Other indices are highlighted by
-            // InstantiateNextItem when they scroll in.
+            // InstantiateNextItem when they scroll in; the row highlighted before loses it.
             _selectedIndex = value;
+            if (_currentSelected != null)
+            {
+                _currentSelected.SetSelected(false);
+                _currentSelected = null;
+            }
+            _selectedItem = _dataProvider != null && value >= 0 && value < _dataProvider.Length ? _dataProvider[value] : null;
             var childCount = content.childCount;
             for (int i = 0; i < childCount; ++i)
             {
@@ -688,15 +702,17 @@ public class GUIDataGridII : UnityEngine.UI.GUIScrollRect
             if (content.childCount > 0)
             {
                 Vector2 offset = Vector2.zero;
+                // Rows are counted from the first one shown (itemTypeStart), contentConstraintCount
+                // items a row, and every row is taken as the size of the first child. Index 5 from
+                // start 0, one a row, with 80-unit rows (spacing included) gives an offset of 400.
+                int rows = Mathf.FloorToInt((goIndex - itemTypeStart) / (float)contentConstraintCount);
                 if (horizontal)
                 {
-                    // Every row is taken as the size of the first child. Index 5 with 80-unit rows
-                    // (spacing included) gives an offset of 400.
-                    offset.x = -1 * goIndex * GetSize(content.GetChild(0).transform as RectTransform);
+                    offset.x = -1 * rows * GetSize(content.GetChild(0).transform as RectTransform);
                 }
                 if (vertical)
                 {
-                    offset.y = goIndex * GetSize(content.GetChild(0).transform as RectTransform);
+                    offset.y = rows * GetSize(content.GetChild(0).transform as RectTransform);
                 }
 
                 this.SetContentAnchoredPosition(offset);

@@ -191,9 +191,9 @@ public class GUIDataTable : MonoBehaviour
             {
                 int remain;
                 // On the last page only the remainder is shown. With 25 items, 10 per page and
-                // page 2, that is 5 rows.
+                // page 2, that is 5 rows; a page past the data shows none.
                 remain = totalCount - (currentPage * pageColumn);
-                pageRenderCount = Math.Min(pageColumn, remain);
+                pageRenderCount = Math.Min(pageColumn, Math.Max(0, remain));
             }
             else
             {

@@ -149,6 +149,8 @@ public class InteractGrass : MonoBehaviour
         this._texDis = 1f / (float)this.texNum;
         this._center = base.transform.position + Vector3.right * this._widthM / 2f + Vector3.forward * this._heightM / 2f;
         this._grassList = new List<GrassBlock>();
+        // Cells still moving belong to the old grid, whose vertex indices are gone.
+        this._grassMovedList.Clear();
         for (int i = 0; i < this.height; i++)
         {
             for (int j = 0; j < this.width; j++)

@@ -29,7 +29,9 @@ public class MyMouseInput : MonoBehaviour
         this._timer -= Time.deltaTime;
         if (Input.GetMouseButtonDown(0))
         {
-            // The press only records a start point; no force is given on the first frame.
+            // The press only records a start point; no force is given on the first frame. A new
+            // press starts a new drag, so the interval left from the last push does not hold it back.
+            this._timer = 0f;
             if (this._timer <= 0f)
             {
                 this.ray = Camera.main.ScreenPointToRay(Input.mousePosition);
