@@ -16,8 +16,8 @@ public class DownloaderTests : IDisposable
     readonly byte[] m_Body = new byte[2500];
     int m_Requests;
 
-    // Serves /file (2500 bytes), /short (2500 declared, 1000 sent), /fail (500) and anything else with an empty
-    // body, one connection at a time.
+    // Serves /file (2500 bytes), /short (2500 declared, 1000 sent), /nolength (2500, no length declared), /fail
+    // (500) and anything else with an empty body, one connection at a time.
     public DownloaderTests()
     {
         new System.Random(1).NextBytes(m_Body);
@@ -36,9 +36,10 @@ public class DownloaderTests : IDisposable
                     while (!string.IsNullOrEmpty(reader.ReadLine()))
                     {
                     }
-                    byte[] body = path == "/file" || path == "/short" ? m_Body : new byte[0];
+                    byte[] body = path == "/file" || path == "/short" || path == "/nolength" ? m_Body : new byte[0];
                     string status = path == "/fail" ? "500 Error" : "200 OK";
-                    stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
+                    string length = path == "/nolength" ? "" : "Content-Length: " + body.Length + "\r\n";
+                    stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\n" + length + "Connection: close\r\n\r\n"));
                     stream.Write(body, 0, path == "/short" ? 1000 : body.Length);
                 }
             }
@@ -130,5 +131,10 @@ public class DownloaderTests : IDisposable
         Assert.Equal(3, unit.downloadCount);
         Assert.Equal("2500", unit.headers["Content-Length"]);
         Assert.False(File.Exists(unit.writePath));
+
+        // A reply that declares no length cannot be told complete, so it fails too.
+        (ok, unit, progress) = Download(Url("/nolength"));
+        Assert.False(ok);
+        Assert.Equal(3, unit.downloadCount);
     }
 }

@@ -115,6 +115,17 @@ public class LoadingTests : IDisposable
         var mat = new Material(ShaderManager.Find("Game/Toon"));
         ShaderManager.RefreshShader(mat);
         Assert.Equal("Game/Toon", mat.shader.name);
+
+        // Loaded at once, the bundle's shaders are kept too, over one of the same name from before.
+        string old = Path.Combine(m_Root, "old");
+        Write(m_Root, "old", "toon.shader", "Game/Sync");
+        Shader before = AssetBundle.LoadFromFile(old).LoadAsset<Shader>("toon");
+        Write(Shipped, ResUrl.ShaderPath, "toon.shader", "Game/Sync");
+        AssetBundleManager.BundleLoadAssetAsync = false;
+        lm.Load(ResUrl.ShaderPath, null);
+        Steps(10);
+        Assert.NotSame(before, ShaderManager.Find("Game/Sync"));
+        Assert.Equal("Game/Sync", ShaderManager.Find("Game/Sync").name);
     }
 
     [Fact]
@@ -132,6 +143,11 @@ public class LoadingTests : IDisposable
         Assert.True(lm != null);
         Assert.Equal("scenes/city", done.assetBundleName);
         Assert.Null(AssetBundleManager.GetLoadingAssetBundle("scenes/city"));
+
+        // The pooled task, reused for a bundle that is missing, is no scene task any more.
+        lm.Load("missing", (ab, args) => done = ab);
+        Steps(10);
+        Assert.Null(done);
     }
 
     [Fact]

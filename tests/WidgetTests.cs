@@ -121,19 +121,29 @@ public class WidgetTests
         var arrow = new GameObject("arrow").AddComponent<ArrowAnim>();
         arrow.StartAnim(new Vector3(1, 1, 0), new Vector3(4, 4, 0), 1);
         Near(new Vector3(0.7071f, 0.7071f, 0), arrow.transform.localRotation * Vector3.up);
+        // A path 5 long at speed 5 takes a second.
+        arrow.StartAnim(new Vector3(1, 1, 0), new Vector3(4, 5, 0));
         var seen = new List<Vector3>();
         for (int i = 0; i < 6; i++)
         {
-            Engine.Step(0.02f);
+            Engine.Step(0.25f);
             seen.Add(arrow.transform.localPosition);
         }
         Near(new Vector3(1, 1, 0), seen[0]);
-        Near(new Vector3(1.75f, 1.75f, 0), seen[1]);
-        Near(new Vector3(4, 4, 0), seen[4]);
+        Near(new Vector3(1.75f, 2, 0), seen[1]);
+        Near(new Vector3(4, 5, 0), seen[4]);
         Near(new Vector3(1, 1, 0), seen[5]);
         arrow.Stop();
         Engine.Step(0.02f);
         Near(seen[5], arrow.transform.localPosition);
+        // A path under one unit long still moves.
+        arrow.StartAnim(Vector3.zero, new Vector3(0.5f, 0, 0));
+        Engine.Step(0.05f);
+        Engine.Step(0.05f);
+        Near(new Vector3(0.25f, 0, 0), arrow.transform.localPosition);
+        arrow.StartAnim(Vector3.one, Vector3.one);
+        Engine.Step(0.05f);
+        Near(Vector3.one, arrow.transform.localPosition);
     }
 
     [Fact]

@@ -29,10 +29,11 @@ public class ArrowAnim : MonoBehaviour
             // Loops: after _dragTime the arrow jumps back to the start.
             if (_timer > _dragTime) _timer = 0;
 
-            float factor = _timer / _dragTime;
+            // A path of no length stays on its start.
+            float factor = _dragTime > 0 ? _timer / _dragTime : 0;
             _tran.localPosition = _startPos + factor * (_endPos - _startPos);
-            // Advances by speed per frame, not by delta time, so the motion depends on frame rate.
-            _timer += _speed;
+            // Advances by speed times the frame's time, so speed 5 runs a 5-unit path in a second.
+            _timer += _speed * Time.deltaTime;
         }
     }
 
@@ -44,9 +45,7 @@ public class ArrowAnim : MonoBehaviour
         Rotate(_startPos, _endPos);
 
         Vector3 dDVec3 = _endPos - _startPos;
-        // The length is truncated to an int. Under one unit gives 0, and factor then divides by
-        // zero.
-        this._dragTime = (int) dDVec3.magnitude  / _dragUnitTime;
+        this._dragTime = dDVec3.magnitude  / _dragUnitTime;
         _speed = speed;
 
         this._timer = 0;

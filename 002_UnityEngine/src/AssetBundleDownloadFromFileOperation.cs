@@ -64,6 +64,10 @@ public class AssetBundleDownloadFromFileOperation : AssetBundleDownloadFromWWWOp
             assetBundle = AssetBundleManager.GetLoadingAssetBundle(assetBundleName);
             assetBundle.assetBundle = tempABObj;
             assetBundle.isDone = true;
+            if (loadStepCount > 1.0f)
+            {
+                ShaderManager.Init(tempABObj.LoadAllAssets());
+            }
         }
     }
 

@@ -304,7 +304,7 @@ public class BodyPart : IAnimationEventHandler
         mOwner.OnBodyPartLoaded(this);
 
         /// 用于状态重置，读取后续状态，不保存状态
-        ChangeReadyState(mReadyState);
+        SwitchReadyState(true);
     }
 
     public virtual void OnBodyPartVisible(BodyPart body)

@@ -117,6 +117,13 @@ public class CombatUnitProxy : MoveUnitProxy
 
     public void DeAttachMaterial()
     {
+        // A load still pending is cancelled too, so its material does not attach later.
+        if (mAttachMatLoadTask != null)
+        {
+            mAttachMatLoadTask.Dispose();
+            mAttachMatLoadTask = null;
+            mAttachMatUrl = null;
+        }
         if (mAttachMat != null)
         {
             

@@ -45,6 +45,14 @@ public class SceneUnitInfo : MonoBehaviour
     void OnDestroy()
     {
         this.mBodyEffects = null;
+        if (this.mMaterials != null)
+        {
+            // The per-renderer copies made by Renderer.materials are this unit's to free.
+            foreach (Material mat in this.mMaterials)
+            {
+                Destroy(mat);
+            }
+        }
         this.mMaterials = null;
         this.mRenderers = null;
         this.mNodeMaps = null;

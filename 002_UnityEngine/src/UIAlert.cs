@@ -69,8 +69,7 @@ public class UIAlert : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Listeners pile up on each call; OnAlertClose removes them all only when a close handler is
-	/// set.
+	/// Listeners pile up on each call; OnAlertClose removes them all.
 	/// </summary>
 	public void SetToggle(bool selected, UnityEngine.Events.UnityAction<bool> onToggleChange)
 	{
@@ -175,12 +174,12 @@ public class UIAlert : MonoBehaviour {
 	protected void OnAlertClose(int buttonFlag)
 	{
 		GameUtility.SetActiveSelf(gameObject, false);
+		Toggle togg = noRemindToggle.GetComponent<Toggle>();
+		togg.onValueChanged.RemoveAllListeners();
 		if(mCloseHandler!=null)
 		{
 			CloseHandler handler = mCloseHandler;
 			mCloseHandler = null;
-            Toggle togg = noRemindToggle.GetComponent<Toggle>();
-            togg.onValueChanged.RemoveAllListeners();
             handler(buttonFlag, margs, togg.isOn);
 		}
 	}
