@@ -531,7 +531,7 @@ public class GUIDataGridII : UnityEngine.UI.GUIScrollRect
             }
         }
         // The rows left end at the new last item, so later rows are added from there.
-        if (itemTypeEnd > totalCount)
+        if (totalCount >= 0 && itemTypeEnd > totalCount)
         {
             itemTypeEnd = totalCount;
             itemTypeStart = Math.Min(itemTypeStart, totalCount);
