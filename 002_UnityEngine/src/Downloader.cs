@@ -177,7 +177,7 @@ public class Downloader
                     downsize = responseStream.Read(bytes, 0, oneReadLen);
                 }
                 // The reply ended before its declared length, or declared none: the try fails.
-                if (fs != null)
+                if (currentDownSize != totalSize)
                 {
                     throw new IOException(string.Format("download ended at {0} of {1} bytes", currentDownSize, totalSize));
                 }
