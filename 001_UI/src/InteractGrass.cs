@@ -112,18 +112,18 @@ public class InteractGrass : MonoBehaviour
         boxCollider.center = new Vector3(this._widthM * 0.5f, 0f, this._heightM * 0.5f);
         for (int i = 0; i < this.grassNum; i++)
         {
-            Vector3 vector = new Vector3(UnityEngine.Random.Range(0f, this._widthM), 0f, UnityEngine.Random.Range(0f, this._heightM));
+            Vector3 localPos = new Vector3(UnityEngine.Random.Range(0f, this._widthM), 0f, UnityEngine.Random.Range(0f, this._heightM));
             // Weight is 1 at the field centre and falls linearly to 0 at every edge on each axis.
             // Example: on a 20 x 20 field, a point at (15, 10) gives 0.5 * 1 = 0.5, squared to
             // 0.25, so with pro 1 it is kept about one time in four.
-            float num = (1f - Mathf.Abs(vector.x - 0.5f * this._widthM) * 2f / this._widthM) * (1f - Mathf.Abs(vector.z - 0.5f * this._heightM) * 2f / this._heightM);
-            if (InteractGrass.GetChance(num * num * this.pro))
+            float weight = (1f - Mathf.Abs(localPos.x - 0.5f * this._widthM) * 2f / this._widthM) * (1f - Mathf.Abs(localPos.z - 0.5f * this._heightM) * 2f / this._heightM);
+            if (InteractGrass.GetChance(weight * weight * this.pro))
             {
                 Vector3 position = base.transform.position;
                 // Drops the point onto whatever "Scene" collider lies below, keeping it relative
                 // to the transform.
-                vector = InteractGrass.GetRealPos(vector + position, Vector3.down, 200f, 50f) - position;
-                this.GenSprite(vector);
+                localPos = InteractGrass.GetRealPos(localPos + position, Vector3.down, 200f, 50f) - position;
+                this.GenSprite(localPos);
             }
         }
         // grassNum stays the number of tries, not blades kept, so the arrays are sized for the
@@ -142,11 +142,11 @@ public class InteractGrass : MonoBehaviour
     /// </summary>
     public void InitProp()
     {
-        this._widthM = (float)(this.width * this.blockSize);
-        this._heightM = (float)(this.height * this.blockSize);
+        this._widthM = this.width * this.blockSize;
+        this._heightM = this.height * this.blockSize;
         this._blockCount = this.width * this.height;
         // Example: texNum 3 gives tiles one third of the texture wide and high.
-        this._texDis = 1f / (float)this.texNum;
+        this._texDis = 1f / this.texNum;
         this._center = base.transform.position + Vector3.right * this._widthM / 2f + Vector3.forward * this._heightM / 2f;
         this._grassList = new List<GrassBlock>();
         // Cells still moving belong to the old grid, whose vertex indices are gone.
@@ -160,12 +160,9 @@ public class InteractGrass : MonoBehaviour
         }
         if (this.datas != null)
         {
-            int i = 0;
-            int count = this.datas.Length;
-            while (i < count)
+            foreach (GrassData data in this.datas)
             {
-                this.AddSprite(this.datas[i]);
-                i++;
+                this.AddSprite(data);
             }
         }
     }
@@ -176,55 +173,53 @@ public class InteractGrass : MonoBehaviour
     /// </summary>
     public void AddForce(Vector3 pos, float power, int range, float lerp, Vector3 moveDir)
     {
-        Vector3 vector = pos - base.transform.position;
-        Vector2 pos2 = new Vector2(vector.x, vector.z);
-        int num = (int)(pos2.x / (float)this.blockSize);
-        int num2 = (int)(pos2.y / (float)this.blockSize);
-        int index = num2 * this.width + num;
-        if (num >= 0 && num < this.width && index >= 0 && this._grassList.Count > index)
+        Vector3 localPos = pos - base.transform.position;
+        Vector2 flatPos = new Vector2(localPos.x, localPos.z);
+        int column = (int)(flatPos.x / this.blockSize);
+        int row = (int)(flatPos.y / this.blockSize);
+        int index = row * this.width + column;
+        if (column >= 0 && column < this.width && index >= 0 && this._grassList.Count > index)
         {
-            GrassBlock grassBlock = this._grassList[index];
-            grassBlock.CheckForce(range, pos2, power, this.width, this.height, lerp, this._grassList, this._grassMovedList, moveDir, vector);
+            this._grassList[index].CheckForce(range, flatPos, power, this.width, this.height, lerp, this._grassList, this._grassMovedList, moveDir, localPos);
         }
     }
 
-    public void GenGrassAtPos(int num, float range, Vector3 pos)
+    public void GenGrassAtPos(int count, float range, Vector3 pos)
     {
         if (this._grassList == null)
         {
             this.InitProp();
         }
         // grassNum grows by every blade placed here so InitVertex has room for them.
-        this.grassNum += num;
-        for (int i = 0; i < num; i++)
+        this.grassNum += count;
+        for (int i = 0; i < count; i++)
         {
             Vector3 position = base.transform.position;
-            Vector3 vector = new Vector3(UnityEngine.Random.Range(-range, range), 0f, UnityEngine.Random.Range(-range, range)) + pos - position;
-            vector = InteractGrass.GetRealPos(vector + position, Vector3.down, 200f, 50f) - position;
-            this.GenSprite(vector);
+            Vector3 localPos = new Vector3(UnityEngine.Random.Range(-range, range), 0f, UnityEngine.Random.Range(-range, range)) + pos - position;
+            localPos = InteractGrass.GetRealPos(localPos + position, Vector3.down, 200f, 50f) - position;
+            this.GenSprite(localPos);
         }
         this.InitVertex();
         this.grassCount = this.datas.Length;
     }
 
     /// <summary>
-    /// Starts disance units back along -dir and casts disance + len forward, so ground up to len
+    /// Starts distance units back along -dir and casts distance + len forward, so ground up to len
     /// beyond pos is still found. On a miss the result keeps pos.y.
     /// </summary>
-    public static Vector3 GetRealPos(Vector3 pos, Vector3 dir, float disance = 200f, float len = 50f)
+    public static Vector3 GetRealPos(Vector3 pos, Vector3 dir, float distance = 200f, float len = 50f)
     {
-
-        Vector3 vector = pos - dir * disance;
+        Vector3 point = pos - dir * distance;
         float y = pos.y;
         RaycastHit raycastHit;
-        Ray ray = new Ray(vector, dir);
+        Ray ray = new Ray(point, dir);
         // Only the "Scene" layer is hit, so the grass collider itself never stops the ray.
-        if (Physics.Raycast(ray, out raycastHit, disance + len, 1 << LayerMask.NameToLayer("Scene")))
+        if (Physics.Raycast(ray, out raycastHit, distance + len, 1 << LayerMask.NameToLayer("Scene")))
         {
             y = raycastHit.point.y;
         }
-        vector.y = y;
-        return vector;
+        point.y = y;
+        return point;
     }
 
     public void DeleteGrassAtPos(float range, Vector3 pos)
@@ -234,15 +229,14 @@ public class InteractGrass : MonoBehaviour
             this.InitProp();
         }
         Vector3 position = base.transform.position;
-        Vector3 vector = pos - position;
-        int num = (int)(vector.x / (float)this.blockSize);
-        int num2 = (int)(vector.z / (float)this.blockSize);
-        int index = num2 * this.width + num;
-        if (num >= 0 && num < this.width && index >= 0 && this._grassList.Count > index)
+        Vector3 localPos = pos - position;
+        int column = (int)(localPos.x / this.blockSize);
+        int row = (int)(localPos.z / this.blockSize);
+        int index = row * this.width + column;
+        if (column >= 0 && column < this.width && index >= 0 && this._grassList.Count > index)
         {
             // grassNum is lowered by the removed count so the arrays shrink with the blades.
-            int num3 = this._grassList[index].CheckDelete(range, new Vector2(vector.x, vector.z), this.width, this.height, this._grassList);
-            this.grassNum -= num3;
+            this.grassNum -= this._grassList[index].CheckDelete(range, new Vector2(localPos.x, localPos.z), this.width, this.height, this._grassList);
             if (this.mesh != null)
             {
                 this.mesh.Clear();
@@ -274,8 +268,7 @@ public class InteractGrass : MonoBehaviour
     /// </summary>
     public void RefreshVertex()
     {
-        int num = this._meshColors.Length;
-        for (int i = 0; i < num / 4; i++)
+        for (int i = 0; i < this._meshColors.Length / 4; i++)
         {
             this._meshColors[i * 4] = new Color(1f, 0f, 0f, UnityEngine.Random.Range(0f, 1f));
             this._meshColors[i * 4 + 1] = new Color(1f, 0f, 0f, UnityEngine.Random.Range(0f, 1f));
@@ -283,8 +276,7 @@ public class InteractGrass : MonoBehaviour
             this._meshColors[i * 4 + 3] = new Color(0f, 0f, 0f, 0f);
         }
         this.mesh.colors = this._meshColors;
-        num = this._uvs2.Length;
-        for (int i = 0; i < num / 4; i++)
+        for (int i = 0; i < this._uvs2.Length / 4; i++)
         {
             this._uvs2[i * 4] = new Vector2(1f, 0f);
             this._uvs2[i * 4 + 1] = new Vector2(1f, 0f);
@@ -301,25 +293,20 @@ public class InteractGrass : MonoBehaviour
     public void GenSprite(Vector3 pos)
     {
         GrassSprite grassSprite = new GrassSprite();
-        GrassData data;
-
-        data = new GrassData();
-
+        GrassData data = new GrassData();
         data.pos = pos;
         data.size = new Vector2(this.grassWidth, this.grassHeight + UnityEngine.Random.Range(-this.grassHeightRandomVal, this.grassHeightRandomVal));
-        data.angle = UnityEngine.Random.Range(0f, 3.14159274f);
+        data.angle = UnityEngine.Random.Range(0f, Mathf.PI);
         data.texIndexU = (this.randomTex ? UnityEngine.Random.Range(0, this.texNum) : this.texIndexU);
         data.texIndexV = (this.randomTex ? UnityEngine.Random.Range(0, this.texNum) : this.texIndexV);
         // Kept at least 0.01 so no blade ends up with zero or negative spring strength.
         data.elastic = Mathf.Max(0.01f, this.grassElastic + UnityEngine.Random.Range(-this.grassElasticRandom, this.grassElasticRandom));
-        
-      
         grassSprite.data = data;
         grassSprite.flatPos = new Vector2(pos.x, pos.z);
-        int num = (int)(pos.x / (float)this.blockSize);
-        int num2 = (int)(pos.z / (float)this.blockSize);
-        int index = num2 * this.width + num;
-        if (num >= 0 && num < this.width && index >= 0 && this._grassList.Count > index)
+        int column = (int)(pos.x / this.blockSize);
+        int row = (int)(pos.z / this.blockSize);
+        int index = row * this.width + column;
+        if (column >= 0 && column < this.width && index >= 0 && this._grassList.Count > index)
         {
             this._grassList[index].AddGrass(grassSprite);
         }
@@ -330,10 +317,10 @@ public class InteractGrass : MonoBehaviour
         GrassSprite grassSprite = new GrassSprite();
         grassSprite.data = data;
         grassSprite.flatPos = new Vector2(data.pos.x, data.pos.z);
-        int num = (int)(data.pos.x / (float)this.blockSize);
-        int num2 = (int)(data.pos.z / (float)this.blockSize);
-        int index = num2 * this.width + num;
-        if (num >= 0 && num < this.width && index >= 0 && this._grassList.Count > index)
+        int column = (int)(data.pos.x / this.blockSize);
+        int row = (int)(data.pos.z / this.blockSize);
+        int index = row * this.width + column;
+        if (column >= 0 && column < this.width && index >= 0 && this._grassList.Count > index)
         {
             this._grassList[index].AddGrass(grassSprite);
         }
@@ -351,7 +338,7 @@ public class InteractGrass : MonoBehaviour
         this._triangles = new int[this.grassNum * 6];
         this._meshColors = new Color[this.grassNum * 4];
         List<GrassData> list = new List<GrassData>();
-        int num = 0;
+        int placed = 0;
         // Blades are written in a running order across cells, so quad slots stay packed whatever
         // the per-cell counts.
         for (int i = 0; i < this._blockCount; i++)
@@ -361,45 +348,45 @@ public class InteractGrass : MonoBehaviour
             for (int j = 0; j < count; j++)
             {
                 GrassSprite grassSprite = content[j];
-                int num2 = (num + j) * 4;
-                grassSprite.data.vertIndex = num2;
+                int vert = (placed + j) * 4;
+                grassSprite.data.vertIndex = vert;
                 list.Add(grassSprite.data);
                 // Half-width vector along the blade's angle in the XZ plane; vertices 0 and 1 are
                 // the top edge, 2 and 3 the bottom.
-                Vector3 vector = Vector3.right * grassSprite.data.size.x * 0.5f * Mathf.Sin(grassSprite.data.angle) + Vector3.forward * grassSprite.data.size.x * 0.5f * Mathf.Cos(grassSprite.data.angle);
-                Vector3 vector2 = Vector3.up * grassSprite.data.size.y;
-                this._vertices[num2] = grassSprite.data.pos - vector + vector2;
-                this._vertices[num2 + 1] = grassSprite.data.pos + vector + vector2;
-                this._vertices[num2 + 2] = grassSprite.data.pos - vector;
-                this._vertices[num2 + 3] = grassSprite.data.pos + vector;
+                Vector3 halfWidth = Vector3.right * grassSprite.data.size.x * 0.5f * Mathf.Sin(grassSprite.data.angle) + Vector3.forward * grassSprite.data.size.x * 0.5f * Mathf.Cos(grassSprite.data.angle);
+                Vector3 heightOffset = Vector3.up * grassSprite.data.size.y;
+                this._vertices[vert] = grassSprite.data.pos - halfWidth + heightOffset;
+                this._vertices[vert + 1] = grassSprite.data.pos + halfWidth + heightOffset;
+                this._vertices[vert + 2] = grassSprite.data.pos - halfWidth;
+                this._vertices[vert + 3] = grassSprite.data.pos + halfWidth;
                 // Example: texIndexU 2 with texNum 3 starts U at 0.667 and spans 0.333.
-                float num3 = (float)grassSprite.data.texIndexU * this._texDis;
-                float num4 = (float)grassSprite.data.texIndexV * this._texDis;
-                this._uvs[num2] = new Vector2(num3, num4 + this._texDis);
-                this._uvs[num2 + 1] = new Vector2(num3 + this._texDis, num4 + this._texDis);
-                this._uvs[num2 + 2] = new Vector2(num3, num4);
-                this._uvs[num2 + 3] = new Vector2(num3 + this._texDis, num4);
-                float num5 = UnityEngine.Random.Range(0f, 0.5f);
-                this._uvs2[num2] = new Vector2(1f,num5);
-                this._uvs2[num2 + 1] = new Vector2(1f, num5);
-                this._uvs2[num2 + 2] = new Vector2(1f, num5);
-                this._uvs2[num2 + 3] = new Vector2(1f, num5);
-                int num6 = (num + j) * 6;
+                float u = grassSprite.data.texIndexU * this._texDis;
+                float v = grassSprite.data.texIndexV * this._texDis;
+                this._uvs[vert] = new Vector2(u, v + this._texDis);
+                this._uvs[vert + 1] = new Vector2(u + this._texDis, v + this._texDis);
+                this._uvs[vert + 2] = new Vector2(u, v);
+                this._uvs[vert + 3] = new Vector2(u + this._texDis, v);
+                float uv2Y = UnityEngine.Random.Range(0f, 0.5f);
+                this._uvs2[vert] = new Vector2(1f, uv2Y);
+                this._uvs2[vert + 1] = new Vector2(1f, uv2Y);
+                this._uvs2[vert + 2] = new Vector2(1f, uv2Y);
+                this._uvs2[vert + 3] = new Vector2(1f, uv2Y);
+                int tri = (placed + j) * 6;
                 // Two triangles per quad: 0-1-2 and 1-3-2.
-                this._triangles[num6] = num2;
-                this._triangles[num6 + 1] = num2 + 1;
-                this._triangles[num6 + 2] = num2 + 2;
-                this._triangles[num6 + 3] = num2 + 1;
-                this._triangles[num6 + 4] = num2 + 3;
-                this._triangles[num6 + 5] = num2 + 2;
+                this._triangles[tri] = vert;
+                this._triangles[tri + 1] = vert + 1;
+                this._triangles[tri + 2] = vert + 2;
+                this._triangles[tri + 3] = vert + 1;
+                this._triangles[tri + 4] = vert + 3;
+                this._triangles[tri + 5] = vert + 2;
                 // Red marks the top vertices as the ones that bend; bottom vertices keep zero
                 // colour and stay rooted.
-                this._meshColors[num2] = new Color(1f, 0f, 0f, UnityEngine.Random.Range(0f, 1f));
-                this._meshColors[num2 + 1] = new Color(1f, 0f, 0f, UnityEngine.Random.Range(0f, 1f));
-                this._meshColors[num2 + 2] = new Color(0f, 0f, 0f, 0f);
-                this._meshColors[num2 + 3] = new Color(0f, 0f, 0f, 0f);
+                this._meshColors[vert] = new Color(1f, 0f, 0f, UnityEngine.Random.Range(0f, 1f));
+                this._meshColors[vert + 1] = new Color(1f, 0f, 0f, UnityEngine.Random.Range(0f, 1f));
+                this._meshColors[vert + 2] = new Color(0f, 0f, 0f, 0f);
+                this._meshColors[vert + 3] = new Color(0f, 0f, 0f, 0f);
             }
-            num += count;
+            placed += count;
         }
         this.mesh.vertices = this._vertices;
         this.mesh.colors = this._meshColors;
@@ -422,32 +409,32 @@ public class InteractGrass : MonoBehaviour
     private void Update()
     {
         float deltaTime = Time.deltaTime;
-        bool value = false;
+        bool changed = false;
         int count = this._grassMovedList.Count;
         // Runs backwards so RemoveAt does not skip the next cell.
         for (int i = count - 1; i >= 0; i--)
         {
             GrassBlock grassBlock = this._grassMovedList[i];
-            value = true;
-            int count2 = grassBlock.content.Count;
-            int num = 0;
-            for (int j = 0; j < count2; j++)
+            changed = true;
+            int bladeCount = grassBlock.content.Count;
+            int settled = 0;
+            for (int j = 0; j < bladeCount; j++)
             {
                 GrassSprite grassSprite = grassBlock.content[j];
                 float elastic = grassSprite.data.elastic;
                 if (grassSprite.end)
                 {
-                    num++;
+                    settled++;
                 }
                 else
                 {
                     // Each component shrinks by the fraction deltaTime * timeSpeed * elastic; if
                     // one frame would overshoot past zero the sign flips and it is set to 0
                     // instead.
-                    float num2 = grassSprite.forceDir.x - grassSprite.forceDir.x * deltaTime * this.timeSpeed * elastic;
-                    grassSprite.forceDir.x = ((Mathf.Sign(num2) == Mathf.Sign(grassSprite.forceDir.x)) ? num2 : 0f);
-                    num2 = grassSprite.forceDir.y - grassSprite.forceDir.y * deltaTime * this.timeSpeed * elastic;
-                    grassSprite.forceDir.y = ((Mathf.Sign(num2) == Mathf.Sign(grassSprite.forceDir.y)) ? num2 : 0f);
+                    float decayed = grassSprite.forceDir.x - grassSprite.forceDir.x * deltaTime * this.timeSpeed * elastic;
+                    grassSprite.forceDir.x = ((Mathf.Sign(decayed) == Mathf.Sign(grassSprite.forceDir.x)) ? decayed : 0f);
+                    decayed = grassSprite.forceDir.y - grassSprite.forceDir.y * deltaTime * this.timeSpeed * elastic;
+                    grassSprite.forceDir.y = ((Mathf.Sign(decayed) == Mathf.Sign(grassSprite.forceDir.y)) ? decayed : 0f);
                     grassSprite.forceDirVar = Vector2.Lerp(grassSprite.forceDirVar, grassSprite.forceDir, deltaTime * grassBlock.lerp);
                     grassSprite.timer += deltaTime;
                     Color color = new Color(1f, grassSprite.forceDirVar.x, grassSprite.forceDirVar.y, grassSprite.timer);
@@ -458,23 +445,23 @@ public class InteractGrass : MonoBehaviour
                     {
                         grassSprite.end = true;
                         grassSprite.timer = 0f;
-                        num++;
+                        settled++;
                     }
                 }
             }
-            if (num == count2)
+            if (settled == bladeCount)
             {
                 grassBlock.hasPower = false;
                 for (int k = 0; k < grassBlock.content.Count; k++)
                 {
-                    GrassSprite grassSprite2 = grassBlock.content[k];
-                    this._meshColors[grassSprite2.data.vertIndex] = new Color(1f, 0f, 0f, UnityEngine.Random.Range(0f, 1f));
-                    this._meshColors[grassSprite2.data.vertIndex + 1] = new Color(1f, 0f, 0f, UnityEngine.Random.Range(0f, 1f));
+                    GrassSprite grassSprite = grassBlock.content[k];
+                    this._meshColors[grassSprite.data.vertIndex] = new Color(1f, 0f, 0f, UnityEngine.Random.Range(0f, 1f));
+                    this._meshColors[grassSprite.data.vertIndex + 1] = new Color(1f, 0f, 0f, UnityEngine.Random.Range(0f, 1f));
                 }
                 this._grassMovedList.RemoveAt(i);
             }
         }
-        if (value)
+        if (changed)
         {
             this.mesh.colors = this._meshColors;
         }
