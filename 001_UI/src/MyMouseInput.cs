@@ -31,20 +31,16 @@ public class MyMouseInput : MonoBehaviour
         {
             // The press only records a start point; no force is given on the first frame. A new
             // press starts a new drag, so the interval left from the last push does not hold it back.
-            this._timer = 0f;
-            if (this._timer <= 0f)
+            this.ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            if (Physics.Raycast(this.ray, out this.castResult))
             {
-                this.ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-                if (Physics.Raycast(this.ray, out this.castResult))
+                GameObject gameObject = this.castResult.transform.gameObject;
+                if (gameObject.CompareTag("Grass"))
                 {
-                    GameObject gameObject = this.castResult.transform.gameObject;
-                    if (gameObject.CompareTag("Grass"))
-                    {
-                        this.pos = this.castResult.point;
-                    }
+                    this.pos = this.castResult.point;
                 }
-                this._timer = this.interval;
             }
+            this._timer = this.interval;
         }
         else if (Input.GetMouseButton(0))
         {
@@ -58,10 +54,9 @@ public class MyMouseInput : MonoBehaviour
                     {
                         // Drag direction is the step from the last recorded hit, which is the
                         // press point or the previous push.
-                        Vector3 vector = this.castResult.point - this.pos;
+                        Vector3 direction = this.castResult.point - this.pos;
                         this.pos = this.castResult.point;
-                        InteractGrass component = gameObject.GetComponent<InteractGrass>();
-                        component.AddForce(this.castResult.point, this.force, this.range, this.lerp, vector);
+                        gameObject.GetComponent<InteractGrass>().AddForce(this.castResult.point, this.force, this.range, this.lerp, direction);
                     }
                 }
                 this._timer = this.interval;
