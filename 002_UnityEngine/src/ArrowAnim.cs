@@ -44,8 +44,7 @@ public class ArrowAnim : MonoBehaviour
 
         Rotate(_startPos, _endPos);
 
-        Vector3 dDVec3 = _endPos - _startPos;
-        this._dragTime = dDVec3.magnitude  / _dragUnitTime;
+        this._dragTime = (_endPos - _startPos).magnitude / _dragUnitTime;
         _speed = speed;
 
         this._timer = 0;
@@ -61,11 +60,10 @@ public class ArrowAnim : MonoBehaviour
     {
         if (_tran != null)
         {
-            Vector3 v3 = end - start;
-            Quaternion qua = Quaternion.FromToRotation(Vector3.forward, v3);
+            Quaternion rotation = Quaternion.FromToRotation(Vector3.forward, end - start);
             // Only the z component of the rotation is applied, so the arrow turns in the plane of
             // its parent.
-            _tran.localRotation = Quaternion.AngleAxis(qua.eulerAngles.z, Vector3.forward);
+            _tran.localRotation = Quaternion.AngleAxis(rotation.eulerAngles.z, Vector3.forward);
         }
     }
 }
