@@ -73,11 +73,11 @@ public class UIAlert : MonoBehaviour {
 	/// </summary>
 	public void SetToggle(bool selected, UnityEngine.Events.UnityAction<bool> onToggleChange)
 	{
-		Toggle noRemindToggle_toggle = noRemindToggle.GetComponent<Toggle>() as Toggle;
-		if (noRemindToggle_toggle != null)
+		Toggle toggle = noRemindToggle.GetComponent<Toggle>();
+		if (toggle != null)
 		{
-			noRemindToggle_toggle.isOn = selected;
-			noRemindToggle_toggle.onValueChanged.AddListener(onToggleChange);
+			toggle.isOn = selected;
+			toggle.onValueChanged.AddListener(onToggleChange);
 		}
 	}
 
@@ -174,13 +174,13 @@ public class UIAlert : MonoBehaviour {
 	protected void OnAlertClose(int buttonFlag)
 	{
 		GameUtility.SetActiveSelf(gameObject, false);
-		Toggle togg = noRemindToggle.GetComponent<Toggle>();
-		togg.onValueChanged.RemoveAllListeners();
+		Toggle toggle = noRemindToggle.GetComponent<Toggle>();
+		toggle.onValueChanged.RemoveAllListeners();
 		if(mCloseHandler!=null)
 		{
 			CloseHandler handler = mCloseHandler;
 			mCloseHandler = null;
-            handler(buttonFlag, margs, togg.isOn);
+            handler(buttonFlag, margs, toggle.isOn);
 		}
 	}
 

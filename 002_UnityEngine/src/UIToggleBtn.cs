@@ -18,9 +18,9 @@ public class UIToggleBtn : MonoBehaviour
 		bg.enabled = !toggle.isOn;
 	}
 
-	private void OnToggleChange(bool toggle)
+	private void OnToggleChange(bool isOn)
 	{
-		if(toggle)
+		if(isOn)
 		{
 			bg.enabled = false;
 		}else{
