@@ -23,21 +23,21 @@ public class XPathUtil
             pf = mSceneGo.AddComponent<XPathfinder>();
             pf.sceneID = sceneID;
             XPathfinder.Instance = pf;
-            XAstarData asd;
-            sceneDatas.TryGetValue(sceneID, out asd);
+            XAstarData astarData;
+            sceneDatas.TryGetValue(sceneID, out astarData);
 
-            if (asd == null)
+            if (astarData == null)
             {
                 byte[] bytes = ConfigManager.Instance.GetBytes(sceneID.ToString(), false);
                 // The buffer capacity is fixed. A scene file bigger than it may fail to load.
-                ByteArrayEx baex = new ByteArrayEx(10000000);
-                baex.InitBytesArray(bytes, bytes.Length);
-                asd = new XAstarData();
+                ByteArrayEx buffer = new ByteArrayEx(10000000);
+                buffer.InitBytesArray(bytes, bytes.Length);
+                astarData = new XAstarData();
 
-                asd.read(baex);
-                sceneDatas[sceneID] = asd;
+                astarData.read(buffer);
+                sceneDatas[sceneID] = astarData;
             }
-            pf.ImportAstarData(asd);
+            pf.ImportAstarData(astarData);
             ShaderManager.RefreshShader(RenderSettings.skybox);
         }
     }
@@ -132,10 +132,10 @@ public class XPathUtil
         if (XPathfinder.Instance != null)
         {
             vec3.y = XPathfinder.Instance.DefaultHeight;
-            var Valid = false;
+            var valid = false;
             // When the pathfinder's own hit is not valid, the grid height is used instead.
-            var result = XPathfinder.Instance.GetHitGroundPoint(vec3, out Valid);
-            if (!Valid)
+            var result = XPathfinder.Instance.GetHitGroundPoint(vec3, out valid);
+            if (!valid)
             {
                 return GetHitGroundPoint(vec3);
             }
@@ -197,8 +197,7 @@ public class XPathUtil
         for (var i = 0.0f; i <= 360f; i += stepAngle)
         {
             var target = center +  Quaternion.Euler(0, i, 0) * fwd;
-            bool _IsWalk = IsWalkable(target);
-            if (_IsWalk )
+            if (IsWalkable(target))
             {
                 return GetHitGroundPoint(target);
             }
