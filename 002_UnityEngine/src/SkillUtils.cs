@@ -65,17 +65,17 @@ public class SkillUtils
         _posList.Clear();
 
         float theta = 2.0f * Mathf.PI / numSegments;
-        float _Angle = 0.0f;
+        float angle = 0.0f;
 
         // numSegments+1 points, so the last one repeats the first and the circle closes. A value
         // of 0 would divide by zero.
         for (int i = 0; i < numSegments + 1; i++)
         {
-            float x = start.x + radius * Mathf.Cos(_Angle);
-            float z = start.z + radius * Mathf.Sin(_Angle);
+            float x = start.x + radius * Mathf.Cos(angle);
+            float z = start.z + radius * Mathf.Sin(angle);
 
             _posList.Add(new Vector3(x, start.y, z));
-            _Angle += theta;
+            angle += theta;
         }
         return _posList;
     }
@@ -88,7 +88,7 @@ public class SkillUtils
 
         _posList.Add(start);
 
-        Quaternion qua = new Quaternion();
+        Quaternion rotation = new Quaternion();
         float dirAngle = Vector3.Angle(Vector3.right, dir);
         Vector3 cross = Vector3.Cross(Vector3.right, dir);
 
@@ -103,10 +103,9 @@ public class SkillUtils
         // example, 45° gives edges at -22.5° up to 17.5°.
         for (float i = AngleL; i <= AngleR; i += 10)   //每10°划分一次
         {
-            qua.eulerAngles = new Vector3(0, i, 0);
-            Vector3 newDir = qua * (new Vector3(radius, 0, 0));  //以X轴
-            Vector3 vector = newDir + start;
-            _posList.Add(vector);
+            rotation.eulerAngles = new Vector3(0, i, 0);
+            Vector3 newDir = rotation * (new Vector3(radius, 0, 0));  //以X轴
+            _posList.Add(newDir + start);
         }
 
         _posList.Add(start);
@@ -157,13 +156,13 @@ public class SkillUtils
         float rIn2 = rIn * rIn;
         float rOut2 = rOut * rOut;
 
-        float test = Vector2.SqrMagnitude(startPos - targetPos2);
-        if (rIn >= 0 && test <= rIn2)
+        float sqrDist = Vector2.SqrMagnitude(startPos - targetPos2);
+        if (rIn >= 0 && sqrDist <= rIn2)
         {
             return true;
         }
 
-        if (test > rOut2 || (rIn < 0 && test < rIn2))
+        if (sqrDist > rOut2 || (rIn < 0 && sqrDist < rIn2))
         {
             return false;
         }
@@ -177,9 +176,7 @@ public class SkillUtils
 
         if (angle < 0) angle *= -1;     //取绝对值，左右是对称的
 
-        bool In = angle <= RangeAngle * 0.5f;
-
-        return In;
+        return angle <= RangeAngle * 0.5f;
     }
 
     public static float Dist(Vector3 start, Vector3 end)
