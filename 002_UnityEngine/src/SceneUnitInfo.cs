@@ -188,8 +188,8 @@ public class SceneUnitInfo : MonoBehaviour
             TransformUtil.Foreach(mainTS, OnCheckBodyEffect);
             int i, j;
             Material[] materials;
-            int index;
-            var aMask = 1 << LayerMask.NameToLayer("Effect");
+            int layerBit;
+            var effectMask = 1 << LayerMask.NameToLayer("Effect");
             // Passing true includes inactive children, so hidden parts still receive shader and
             // keyword changes.
             Renderer[] renders = base.GetComponentsInChildren<Renderer>(true);
@@ -203,8 +203,8 @@ public class SceneUnitInfo : MonoBehaviour
                 }
                 // Renderers on the Effect layer are skipped here as well, so effect materials are
                 // not affected by shader swaps.
-                index = 1 << renders[i].gameObject.layer;
-                if ((index & aMask) != 0)
+                layerBit = 1 << renders[i].gameObject.layer;
+                if ((layerBit & effectMask) != 0)
                 {
                     continue;
                 }
