@@ -738,7 +738,7 @@ public class GUIDataGridII : UnityEngine.UI.GUIScrollRect
 
     private void ReturnObjectToPool(GameObject go)
     {
-        go.gameObject.SetActive(false);
+        go.SetActive(false);
         var renderer = go.GetComponent(typeof(IDataRenderer)) as IDataRenderer;
         // The highlight lives on the renderer, so it is cleared before the object can be reused
         // for another index.
@@ -809,17 +809,17 @@ public class GUIDataGridII : UnityEngine.UI.GUIScrollRect
     /// 设置选择的Item对象，并执行选择Item的处理
     /// </summary>
     /// <param name="renderer"></param>
-    private void SetSelectedRenderer(IDataRenderer Renderer)
+    private void SetSelectedRenderer(IDataRenderer renderer)
     {
         // null is ignored. Otherwise the old highlight is cleared, the selection is recorded, and
         // selectedChangeHandler fires.
-        if (Renderer != null)
+        if (renderer != null)
         {
             if (_currentSelected != null)
             {
                 _currentSelected.SetSelected(false);
             }
-            _currentSelected = Renderer;
+            _currentSelected = renderer;
             _currentSelected.SetSelected(true);
             _selectedItem = _currentSelected.data;
             _selectedIndex = _currentSelected.index;

@@ -189,22 +189,21 @@ public class GUIDataTable : MonoBehaviour
             int pageRenderCount;
             if (pageColumn != 0)
             {
-                int remain;
                 // On the last page only the remainder is shown. With 25 items, 10 per page and
                 // page 2, that is 5 rows; a page past the data shows none.
-                remain = totalCount - (currentPage * pageColumn);
+                int remain = totalCount - (currentPage * pageColumn);
                 pageRenderCount = Math.Min(pageColumn, Math.Max(0, remain));
             }
             else
             {
                 pageRenderCount = totalCount; //当前页渲染数量
             }
-            int minus = content.childCount - pageRenderCount;
-            if (minus > 0)
+            int surplus = content.childCount - pageRenderCount;
+            if (surplus > 0)
             {
                 // Surplus rows are removed from the front, going backward so the remaining indices
                 // stay valid.
-                for (var i = minus - 1; i >= 0; --i)
+                for (var i = surplus - 1; i >= 0; --i)
                 {
                     ReturnObjectToPool(content.GetChild(i).gameObject);
                 }
@@ -220,9 +219,9 @@ public class GUIDataTable : MonoBehaviour
                     renderer.data = _dataProvider[idx];
                 }
             }
-            int minus2 = pageRenderCount - content.childCount;
+            int missing = pageRenderCount - content.childCount;
             int rowStart = currentPage * pageColumn + content.childCount;
-            if (minus2 > 0)
+            if (missing > 0)
             {
                 for (var i = rowStart; i < currentPage * pageColumn + pageRenderCount; ++i)
                 {
@@ -268,7 +267,7 @@ public class GUIDataTable : MonoBehaviour
 
     private void ReturnObjectToPool(GameObject go)
     {
-        go.gameObject.SetActive(false);
+        go.SetActive(false);
         var renderer = go.GetComponent(typeof(IDataRenderer)) as IDataRenderer;
         if (renderer.index == _selectedIndex)
         {
@@ -317,15 +316,15 @@ public class GUIDataTable : MonoBehaviour
     /// 设置选择的Item对象，并执行选择Item的处理
     /// </summary>
     /// <param name="renderer"></param>
-    private void SetSelectedRenderer(IDataRenderer Renderer)
+    private void SetSelectedRenderer(IDataRenderer renderer)
     {
-        if (Renderer != null)
+        if (renderer != null)
         {
             if (currentSelected != null)
             {
                 currentSelected.SetSelected(false);
             }
-            currentSelected = Renderer;
+            currentSelected = renderer;
             currentSelected.SetSelected(true);
 
             if (selectedChangeHandler != null)
