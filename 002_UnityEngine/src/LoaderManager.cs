@@ -132,14 +132,14 @@ public class LoaderManager : SingletonMonoBehaviour<LoaderManager>
             {
                 if (url == assetLoader.sceneName)
                 {
-                    string[] temps = url.Split('/');
-                    string sceneName = temps[temps.Length - 1].Replace(ResUrl.Endfix, "");
+                    string[] parts = url.Split('/');
+                    string sceneName = parts[parts.Length - 1].Replace(ResUrl.Endfix, "");
                     load = AssetBundleManager.LoadLevelAsync(url, sceneName, assetLoader.additive, assetLoader.progressLoaders[url], loadFromCacheOrWebServer);
                 }
                 else
                 {
-                    string[] temps = url.Split('/');
-                    string sceneName = temps[temps.Length - 1].Replace(ResUrl.Endfix, "");
+                    string[] parts = url.Split('/');
+                    string sceneName = parts[parts.Length - 1].Replace(ResUrl.Endfix, "");
                     load = AssetBundleManager.LoadAssetAsync(url, sceneName, typeof(UnityEngine.Object), assetLoader.progressLoaders[url], loadFromCacheOrWebServer);
                 }
             }

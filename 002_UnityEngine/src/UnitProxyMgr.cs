@@ -109,23 +109,23 @@ public class UnitProxyMgr : Singleton<UnitProxyMgr>
     {
         while(waitActiveList.Count > 0)
         {
-            BaseUnitProxy btrProxy = waitActiveList[0];
+            BaseUnitProxy proxy = waitActiveList[0];
             waitActiveList.RemoveAt(0);
-            if (!activeList.Contains(btrProxy)) activeList.Add(btrProxy);
+            if (!activeList.Contains(proxy)) activeList.Add(proxy);
         }
         // The count is taken before the loop. Proxies activated during a proxy's Update wait for
         // the next frame.
         int count = activeList.Count;
         for (int i = 0; i < count; ++i)
         {
-            var btrProxy = activeList[i];
-            if(btrProxy.state == BaseUnitProxy.State.ACTIVE)
+            var proxy = activeList[i];
+            if(proxy.state == BaseUnitProxy.State.ACTIVE)
             {
-                btrProxy.Update(dt);
+                proxy.Update(dt);
             }
             else
             {
-                waitDeActiveList.Add(btrProxy);
+                waitDeActiveList.Add(proxy);
             }
         }
         while (waitDeActiveList.Count > 0)
