@@ -52,8 +52,8 @@ public class AssetBundleDownloadFromFileOperation : AssetBundleDownloadFromWWWOp
     protected void LoadFromFile()
     {
         isLoadComplete = true;
-        var tempABObj = AssetBundle.LoadFromFile(m_Url);
-        if (tempABObj == null)
+        var bundle = AssetBundle.LoadFromFile(m_Url);
+        if (bundle == null)
         {
             error = string.Format("{0} is not a valid asset bundle.", m_Url);
             GLogger.Error(error);
@@ -62,11 +62,11 @@ public class AssetBundleDownloadFromFileOperation : AssetBundleDownloadFromWWWOp
         else
         {
             assetBundle = AssetBundleManager.GetLoadingAssetBundle(assetBundleName);
-            assetBundle.assetBundle = tempABObj;
+            assetBundle.assetBundle = bundle;
             assetBundle.isDone = true;
             if (loadStepCount > 1.0f)
             {
-                ShaderManager.Init(tempABObj.LoadAllAssets());
+                ShaderManager.Init(bundle.LoadAllAssets());
             }
         }
     }
@@ -85,8 +85,8 @@ public class AssetBundleDownloadFromFileOperation : AssetBundleDownloadFromWWWOp
         {
             if (assetBundleRequestFile != null)
             {
-                var tempABObj = assetBundleRequestFile.assetBundle;
-                if (tempABObj == null)
+                var bundle = assetBundleRequestFile.assetBundle;
+                if (bundle == null)
                 {
                     error = string.Format("{0} is not a valid asset bundle.", m_Url);
                     GLogger.Error(error);

@@ -48,7 +48,7 @@ public class UIRoot
 			uiRoot.name = "UIRoot";
 			// The root survives scene loads, so the layer fields stay valid across scenes.
 			GameObject.DontDestroyOnLoad(uiRoot);
-			var data = uiRoot.GetComponent<PropsProxy>();
+			var proxy = uiRoot.GetComponent<PropsProxy>();
 			rootCanvas = uiRoot.transform.Find("Layers").GetComponent<Canvas>();
             canvasScaler = rootCanvas.GetComponent<CanvasScaler>();
 			uiCamera = uiRoot.transform.Find("UICamera").GetComponent<Camera>();
@@ -84,7 +84,7 @@ public class UIRoot
             // the original's anchors, position, scale and rotation, and keeps its name.
             if (replaceLoadingAsset != null)
             {
-                GameObject loadingUI = data.GetGameObject("GameLoading");
+                GameObject loadingUI = proxy.GetGameObject("GameLoading");
                 if (loadingUI != null)
                 {
                     var rt = loadingUI.GetComponent<RectTransform>();
@@ -99,17 +99,17 @@ public class UIRoot
                     GameObject.Destroy(loadingUI);
                     InitComponent<UIGameLoading>(repUI);
                 } else {
-                    InitComponent<UIGameLoading>(data.GetGameObject("GameLoading"));
+                    InitComponent<UIGameLoading>(proxy.GetGameObject("GameLoading"));
                 }
             } else {
-                InitComponent<UIGameLoading>(data.GetGameObject("GameLoading"));
+                InitComponent<UIGameLoading>(proxy.GetGameObject("GameLoading"));
             }
-			InitComponent<UIWaitLoading>(data.GetGameObject("WaitLoading"));
-			InitComponent<UIAlert>(data.GetGameObject("AlertPanel"));
+			InitComponent<UIWaitLoading>(proxy.GetGameObject("WaitLoading"));
+			InitComponent<UIAlert>(proxy.GetGameObject("AlertPanel"));
 
-			topChatView = data.GetGameObject("TopChatView");
+			topChatView = proxy.GetGameObject("TopChatView");
 
-            centerMsgBar = data.GetGameObject("Obj_CenterMsgBar");
+            centerMsgBar = proxy.GetGameObject("Obj_CenterMsgBar");
             hudCanvasScaler = uiRoot.transform.Find("HUD").GetComponent<CanvasScaler>();
 
             // Screens narrower than 16:9 match the width and wider ones match the height; for
