@@ -155,11 +155,11 @@ public class BodyPart : IAnimationEventHandler
         SetAnimatorTrigger(animState, 1.0f);
     }
 
-    public void ChangeReadyState(int _readyState)
+    public void ChangeReadyState(int readyState)
     {
-        if (mReadyState != _readyState)
+        if (mReadyState != readyState)
         {
-            mReadyState = _readyState;
+            mReadyState = readyState;
             mReadyStateChanged = true;
             // Only a return to READY is pushed at once; any other state waits until attaching or
             // unfreezing.
@@ -251,9 +251,9 @@ public class BodyPart : IAnimationEventHandler
         }
     }
 
-    public void InitBodyPart(int bodyType, int attachBodyType, BaseUnitProxy mOwner)
+    public void InitBodyPart(int bodyType, int attachBodyType, BaseUnitProxy owner)
     {
-        this.mOwner = mOwner;
+        this.mOwner = owner;
         this.mBodyType = bodyType;
         this.mAttachBodyType = attachBodyType;
     }

@@ -240,7 +240,7 @@ public class CombatUnitProxy : MoveUnitProxy
     /// <summary>
     /// 特殊效果--爆闪
     /// </summary>
-    public virtual void BeginFlicker(float mIntensityFlicker = 15f, float mFlickerTime = 500f)
+    public virtual void BeginFlicker(float intensity = 15f, float flickerTime = 500f)
     {
         // A flash already running is not restarted; the field is cleared by OnFlickEnd.
         if (mFlickMaterialProperties != null)
@@ -251,8 +251,8 @@ public class CombatUnitProxy : MoveUnitProxy
 
         if (mainBodyPart.sceneUnitInfo != null && mainBodyPart.sceneUnitInfo.materials.Count > 0)
         {
-            // The mFlickerTime argument is never passed on; fixed step values are used instead.
-            mFlickMaterialProperties = materialUpdateMgr.BeginUpdateProperty(mainBodyPart.sceneUnitInfo.materials,"_Brightness", mIntensityFlicker, 0.005f, 0.2F, OnFlickEnd);
+            // The flickerTime argument is never passed on; fixed step values are used instead.
+            mFlickMaterialProperties = materialUpdateMgr.BeginUpdateProperty(mainBodyPart.sceneUnitInfo.materials,"_Brightness", intensity, 0.005f, 0.2F, OnFlickEnd);
         }
     }
 
@@ -263,7 +263,7 @@ public class CombatUnitProxy : MoveUnitProxy
     #endregion
 
     #region 溶解之_DissolveAmount
-    public virtual void BeginDissolve(Color color, float _DissolveAmount = 1f, float mFlickerTime = 1.5f)
+    public virtual void BeginDissolve(Color color, float dissolveAmount = 1f, float dissolveTime = 1.5f)
     {
         // Only one dissolve at a time; the callback clears the field so another can begin.
         if (mDissolveMaterialProperties != null)
@@ -283,7 +283,7 @@ public class CombatUnitProxy : MoveUnitProxy
                     mat.SetColor(_DissolveColorID, color);
                 }
             }
-            mDissolveMaterialProperties = materialUpdateMgr.BeginUpdateProperty(mainBodyPart.sceneUnitInfo.materials, "_DissolveAmount", _DissolveAmount, mFlickerTime,-1, OnDissolveEnd);
+            mDissolveMaterialProperties = materialUpdateMgr.BeginUpdateProperty(mainBodyPart.sceneUnitInfo.materials, "_DissolveAmount", dissolveAmount, dissolveTime,-1, OnDissolveEnd);
         }
     }
 
